@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using Engine.Math;
+using Engine.Geometry;
+
+using Engine.ForceField;
+using Engine.Geometry.Shapes;
+using Engine.Entity;
+using Engine.Memory;
+using Engine.Geometry.Constructor;
+using Engine.GraphicsEngine;
+using Engine.PhysicsEngine;
+
+
+namespace Engine
+{
+	public unsafe class Engine
+	{
+		public static void Initialize()
+		{
+			Module1.ENTITY_MANAGER = Memory.Factory.Create<EntityManager>();
+		}
+
+		public static void DeInitialize()
+		{
+			// The pointer is copied first, so the same manager address reaches both the engine
+			// release and the factory release.
+			EntityManager* temp = Module1.ENTITY_MANAGER;
+			// Does nothing when Initialize was never called.
+			if (Module1.ENTITY_MANAGER != null)
+			{
+				EntityManager.Release(Module1.ENTITY_MANAGER);
+				Memory.Factory.Release(temp);
+			}
+		}
+
+		public static void AddEntity()
+		{
+			// Relies on Initialize having set the entity manager.
+			EntityManager.AddEntity(Module1.ENTITY_MANAGER);
+		}
+	}
+}
