@@ -9,10 +9,10 @@ using Engine.Math;
 
 internal partial class Module1
 {
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void delete(void* p0);
+    public static unsafe void delete(void* p0)
+    {
+        Engine.Memory.Factory.Release(p0);
+    }
 
     /// <summary>
     /// An iterator is two words: the owning container at offset 0 and the element pointer at offset

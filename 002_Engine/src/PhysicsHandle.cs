@@ -6,6 +6,15 @@ public unsafe class PhysicsHandle : IDisposable
 {
 	private PhysicsEngine* _pointer;
 
+	/// <summary>
+	/// Holds a physics engine made by the Factory, with its collision-pair list and defaults.
+	/// </summary>
+	public PhysicsHandle()
+	{
+		_pointer = Factory.Create<PhysicsEngine>();
+		PhysicsEngine.Initialize(_pointer);
+	}
+
 	~PhysicsHandle()
 	{
 		Dispose(false);

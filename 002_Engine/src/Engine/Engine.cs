@@ -39,5 +39,17 @@ namespace Engine
 			// Relies on Initialize having set the entity manager.
 			EntityManager.AddEntity(Module1.ENTITY_MANAGER);
 		}
+
+		/// <summary>
+		/// A parser for each entity, in the order they were added.
+		/// </summary>
+		public static System.Collections.Generic.List<CLREntityParser> GetEntityList()
+		{
+			System.Collections.Generic.List<CLREntityParser> entities = new System.Collections.Generic.List<CLREntityParser>();
+			std.EntityList2._Node* head = EntityManager.Head(Module1.CastToVectorBase(Module1.ENTITY_MANAGER));
+			for (std.EntityList2._Node* node = head == null ? null : (std.EntityList2._Node*)*(int*)head; node != head; node = (std.EntityList2._Node*)*(int*)node)
+				entities.Add(new CLREntityParser(Module1.GetNodeValue(node)));
+			return entities;
+		}
 	}
 }

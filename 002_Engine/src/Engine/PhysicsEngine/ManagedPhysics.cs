@@ -9,6 +9,11 @@ namespace Engine.PhysicsEngine
 	{
 		private readonly PhysicsHandle _physics;
 
+		public ManagedPhysics()
+		{
+			_physics = new PhysicsHandle();
+		}
+
 		/// <summary>
 		/// The step value t goes to the native update unchanged.
 		/// </summary>

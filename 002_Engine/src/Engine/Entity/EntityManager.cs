@@ -1,0 +1,79 @@
+using Engine.Memory;
+
+namespace Engine.Entity
+{
+	/// <summary>
+	/// Holds every entity in a list, in the order they were added, and hands out ids from 1 up;
+	/// an id is not handed out twice. The list (+0) is made when the first entity is added.
+	/// </summary>
+	public unsafe struct EntityManager
+	{
+		public std.EntityContainerTraits _entities;
+		public uint _lastID;
+
+		public static Entity* AddEntity(EntityManager* manager)
+		{
+			std.EntityContainerTraits* list = Module1.CastToVectorBase(manager);
+			if (Head(list) == null)
+				Module1.InitEntityNodeList(list);
+			std.EntityList2._Node* head = Head(list);
+			std.EntityList2._Node* node = (std.EntityList2._Node*)Factory.Allocate(8u + (uint)sizeof(Entity));
+			std.EntityList2._Node* last = (std.EntityList2._Node*)*(int*)((nint)head + 4);
+			*(int*)node = (int)head;
+			*(int*)((nint)node + 4) = (int)last;
+			*(int*)last = (int)node;
+			*(int*)((nint)head + 4) = (int)node;
+			*(int*)((nint)list + 8) += 1;
+			Entity* entity = Module1.GetNodeValue(node);
+			entity->_id = ++manager->_lastID;
+			return entity;
+		}
+
+		/// <summary>The entity with the given id, or null.</summary>
+		public static Entity* GetEntity(EntityManager* manager, uint id)
+		{
+			std.EntityList2._Node* node = Find(manager, id);
+			return node == null ? null : Module1.GetNodeValue(node);
+		}
+
+		/// <summary>Takes the entity out of the list and releases it; an unknown id does nothing.</summary>
+		public static void RemoveEntity(EntityManager* manager, uint id)
+		{
+			std.EntityList2._Node* node = Find(manager, id);
+			if (node == null)
+				return;
+			int next = *(int*)node;
+			int previous = *(int*)((nint)node + 4);
+			*(int*)previous = next;
+			*(int*)((nint)next + 4) = previous;
+			*(int*)((nint)Module1.CastToVectorBase(manager) + 8) -= 1;
+			Entity.Release(Module1.GetNodeValue(node));
+			Module1.delete(node);
+		}
+
+		/// <summary>Releases every entity and the list itself.</summary>
+		public static void Release(EntityManager* manager)
+		{
+			Module1.ReleaseEntityManager(manager);
+		}
+
+		/// <summary>The head node of the list; null until the first entity is added.</summary>
+		internal static std.EntityList2._Node* Head(std.EntityContainerTraits* list)
+		{
+			return (std.EntityList2._Node*)*(int*)((nint)list + 4);
+		}
+
+		private static std.EntityList2._Node* Find(EntityManager* manager, uint id)
+		{
+			std.EntityList2._Node* head = manager == null ? null : Head(Module1.CastToVectorBase(manager));
+			if (head == null)
+				return null;
+			for (std.EntityList2._Node* node = (std.EntityList2._Node*)*(int*)head; node != head; node = (std.EntityList2._Node*)*(int*)node)
+			{
+				if (Module1.EntityId(Module1.GetNodeValue(node)) == id)
+					return node;
+			}
+			return null;
+		}
+	}
+}
