@@ -230,6 +230,16 @@ namespace Phy350Simulation
 			_graphics.RemoveCamera();
 		}
 
+		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			MessageBox.Show(this, Text, "About");
+		}
+
 		private void ObjectList_DoubleClick(object sender, EventArgs e)
 		{
 			if (ObjectList.SelectedNode == null)

@@ -156,7 +156,7 @@ namespace Phy350Simulation
 			this.nEntry.Size = new System.Drawing.Size(120, 20);
 			this.nEntry.TabIndex = 6;
 			this.nEntry.Value = new decimal(new int[] {
-            172592,
+            20172592,
             0,
             0,
             393216});
