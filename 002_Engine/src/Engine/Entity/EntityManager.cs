@@ -16,13 +16,8 @@ namespace Engine.Entity
 			std.EntityContainerTraits* list = Module1.CastToVectorBase(manager);
 			if (Head(list) == null)
 				Module1.InitEntityNodeList(list);
-			std.EntityList2._Node* head = Head(list);
 			std.EntityList2._Node* node = (std.EntityList2._Node*)Factory.Allocate(8u + (uint)sizeof(Entity));
-			std.EntityList2._Node* last = (std.EntityList2._Node*)*(int*)((nint)head + 4);
-			*(int*)node = (int)head;
-			*(int*)((nint)node + 4) = (int)last;
-			*(int*)last = (int)node;
-			*(int*)((nint)head + 4) = (int)node;
+			Module1.LinkNodeBefore(Head(list), node);
 			*(int*)((nint)list + 8) += 1;
 			Entity* entity = Module1.GetNodeValue(node);
 			entity->_id = ++manager->_lastID;
@@ -42,10 +37,7 @@ namespace Engine.Entity
 			std.EntityList2._Node* node = Find(manager, id);
 			if (node == null)
 				return;
-			int next = *(int*)node;
-			int previous = *(int*)((nint)node + 4);
-			*(int*)previous = next;
-			*(int*)((nint)next + 4) = previous;
+			Module1.UnlinkNode(node);
 			*(int*)((nint)Module1.CastToVectorBase(manager) + 8) -= 1;
 			Entity.Release(Module1.GetNodeValue(node));
 			Module1.delete(node);
