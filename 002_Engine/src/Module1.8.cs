@@ -112,31 +112,30 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Gives an empty vector storage for count elements of stride bytes, all in use and zeroed.
 	/// </summary>
-	internal static void* ReserveElements(void* vector, uint count, uint stride)
+	internal static void ReserveElements(void* vector, uint count, uint stride)
 	{
 		int storage = (int)Factory.Allocate(count * stride);
 		*(int*)((nint)vector + 4) = storage;
 		*(int*)((nint)vector + 8) = storage + (int)(count * stride);
 		*(int*)((nint)vector + 12) = storage + (int)(count * stride);
-		return (void*)storage;
 	}
 
 	internal static void PushVertex(VertexBuffer* buffer, Vertex* vertex)
 	{
-		InsertElements(buffer, *(int*)((nint)buffer + 8), (byte*)vertex, (byte*)vertex + 56, 56u);
+		InsertElements(buffer, *(int*)((nint)buffer + 8), (byte*)vertex, (byte*)vertex + 56);
 	}
 
 	internal static void PushTriangle(TriangleVector* vector, Geometry.Triangle* triangle)
 	{
-		InsertElements(vector, *(int*)((nint)vector + 8), (byte*)triangle, (byte*)triangle + 24, 24u);
+		InsertElements(vector, *(int*)((nint)vector + 8), (byte*)triangle, (byte*)triangle + 24);
 	}
 
 	/// <summary>
-	/// Inserts the elements [first, last) of stride bytes before where; a full vector moves to
+	/// Inserts the bytes of the elements [first, last) before where; a full vector moves to
 	/// storage of at least twice its size. The range may lie in the vector itself, or anywhere
 	/// else (the stack too).
 	/// </summary>
-	internal static void InsertElements(void* vector, int where, byte* first, byte* last, uint stride)
+	internal static void InsertElements(void* vector, int where, byte* first, byte* last)
 	{
 		int bytes = (int)(last - first);
 		if (bytes <= 0)
@@ -166,17 +165,17 @@ internal unsafe partial class Module1
 
 	internal static void InsertVertexRangeTagged(VertexBuffer* buffer, VertexConstIterator _Where, VertexIterator _First, VertexIterator _Last, forward_iterator_tag tag)
 	{
-		InsertElements(buffer, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4), 56u);
+		InsertElements(buffer, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4));
 	}
 
 	internal static void InsertVerticesAtTagged(VertexBuffer* buffer, VertexConstIterator _Where, VertexConstIterator _First, VertexConstIterator _Last, forward_iterator_tag tag)
 	{
-		InsertElements(buffer, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4), 56u);
+		InsertElements(buffer, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4));
 	}
 
 	internal static void InsertTrianglesAtTagged(TriangleVector* vector, TriangleIterator _Where, TriangleIterator _First, TriangleIterator _Last, forward_iterator_tag tag)
 	{
-		InsertElements(vector, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4), 24u);
+		InsertElements(vector, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4));
 	}
 
 	internal static Property** AllocatePropertyBlock(NativeListNode* allocator, uint count)
