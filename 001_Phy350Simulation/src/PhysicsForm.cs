@@ -228,6 +228,7 @@ namespace Phy350Simulation
 		private void removeCameraToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			_graphics.RemoveCamera();
+			UpdateObjectList();
 		}
 
 		private void exitToolStripMenuItem_Click(object sender, EventArgs e)

@@ -131,6 +131,7 @@ namespace Engine.Tests
 				Assert.Equal((float)System.Math.PI, camera.Pitch, 4);
 				Support.Call(form, "removeCameraToolStripMenuItem_Click", form, EventArgs.Empty);
 				Assert.True(EntityManager.GetEntity(Module1.ENTITY_MANAGER, id) == null);
+				Assert.Empty(Group(form, 3));
 				form.Draw();
 			}
 		}
