@@ -36,10 +36,10 @@ internal unsafe partial class Module1
 		EntityList2._Node* head = EntityManager.Head(list);
 		if (head == null)
 			return;
-		EntityList2._Node* node = (EntityList2._Node*)*(int*)head;
+		EntityList2._Node* node = EntityManager.Next(head);
 		while (node != head)
 		{
-			EntityList2._Node* next = (EntityList2._Node*)*(int*)node;
+			EntityList2._Node* next = EntityManager.Next(node);
 			Entity.Release(GetNodeValue(node));
 			delete(node);
 			node = next;

@@ -55,12 +55,24 @@ namespace Engine.Entity
 			return (std.EntityList2._Node*)*(int*)((nint)list + 4);
 		}
 
+		/// <summary>The head node of the manager's list; null with no manager or no list yet.</summary>
+		internal static std.EntityList2._Node* Head(EntityManager* manager)
+		{
+			return manager == null ? null : Head(Module1.CastToVectorBase(manager));
+		}
+
+		/// <summary>The node after node (its link at +0); after the last comes the head.</summary>
+		internal static std.EntityList2._Node* Next(std.EntityList2._Node* node)
+		{
+			return (std.EntityList2._Node*)*(int*)node;
+		}
+
 		private static std.EntityList2._Node* Find(EntityManager* manager, uint id)
 		{
-			std.EntityList2._Node* head = manager == null ? null : Head(Module1.CastToVectorBase(manager));
+			std.EntityList2._Node* head = Head(manager);
 			if (head == null)
 				return null;
-			for (std.EntityList2._Node* node = (std.EntityList2._Node*)*(int*)head; node != head; node = (std.EntityList2._Node*)*(int*)node)
+			for (std.EntityList2._Node* node = Next(head); node != head; node = Next(node))
 			{
 				if (Module1.EntityId(Module1.GetNodeValue(node)) == id)
 					return node;

@@ -53,10 +53,10 @@ namespace Engine.PhysicsEngine
 			float dt = t / 1000f;
 			float damping = System.Math.Max(0f, 1f - engine->_RESISTANCE * t);
 			engine->_steps++;
-			std.EntityList2._Node* head = Module1.ENTITY_MANAGER == null ? null : EntityManager.Head(Module1.CastToVectorBase(Module1.ENTITY_MANAGER));
+			std.EntityList2._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
 			if (head != null)
 			{
-				for (std.EntityList2._Node* node = (std.EntityList2._Node*)*(int*)head; node != head; node = (std.EntityList2._Node*)*(int*)node)
+				for (std.EntityList2._Node* node = EntityManager.Next(head); node != head; node = EntityManager.Next(node))
 				{
 					Entity.Entity* entity = Module1.GetNodeValue(node);
 					PhysicsProperty* body = (PhysicsProperty*)Entity.Entity.GetProperty(entity, PhysicsProperty.TypeID);
@@ -216,9 +216,9 @@ namespace Engine.PhysicsEngine
 		private static void UpdateCollisionPairs(PhysicsEngine* engine, std.EntityList2._Node* head)
 		{
 			int pairs = *(int*)((nint)(&engine->_entities) + 4);
-			for (std.EntityList2._Node* a = head == null ? null : (std.EntityList2._Node*)*(int*)head; a != head; a = (std.EntityList2._Node*)*(int*)a)
+			for (std.EntityList2._Node* a = head == null ? null : EntityManager.Next(head); a != head; a = EntityManager.Next(a))
 			{
-				for (std.EntityList2._Node* b = (std.EntityList2._Node*)*(int*)a; b != head; b = (std.EntityList2._Node*)*(int*)b)
+				for (std.EntityList2._Node* b = EntityManager.Next(a); b != head; b = EntityManager.Next(b))
 				{
 					Entity.Entity* first = Module1.GetNodeValue(a);
 					Entity.Entity* second = Module1.GetNodeValue(b);
