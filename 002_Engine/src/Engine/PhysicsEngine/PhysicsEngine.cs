@@ -218,15 +218,17 @@ namespace Engine.PhysicsEngine
 			int pairs = *(int*)((nint)(&engine->_entities) + 4);
 			for (std.EntityList2._Node* a = head == null ? null : EntityManager.Next(head); a != head; a = EntityManager.Next(a))
 			{
+				Entity.Entity* first = Module1.GetNodeValue(a);
+				PhysicsProperty* firstBody = (PhysicsProperty*)Entity.Entity.GetProperty(first, PhysicsProperty.TypeID);
+				Position3D* firstPosition = (Position3D*)Entity.Entity.GetProperty(first, Position3D.TypeID);
+				if (firstBody == null || firstPosition == null)
+					continue;
 				for (std.EntityList2._Node* b = EntityManager.Next(a); b != head; b = EntityManager.Next(b))
 				{
-					Entity.Entity* first = Module1.GetNodeValue(a);
 					Entity.Entity* second = Module1.GetNodeValue(b);
-					PhysicsProperty* firstBody = (PhysicsProperty*)Entity.Entity.GetProperty(first, PhysicsProperty.TypeID);
 					PhysicsProperty* secondBody = (PhysicsProperty*)Entity.Entity.GetProperty(second, PhysicsProperty.TypeID);
-					Position3D* firstPosition = (Position3D*)Entity.Entity.GetProperty(first, Position3D.TypeID);
 					Position3D* secondPosition = (Position3D*)Entity.Entity.GetProperty(second, Position3D.TypeID);
-					if (firstBody == null || secondBody == null || firstPosition == null || secondPosition == null)
+					if (secondBody == null || secondPosition == null)
 						continue;
 					Vector3 from, to, d;
 					Module1.SetVector3(&from, firstPosition->_position.x, firstPosition->_position.y, firstPosition->_position.z);
