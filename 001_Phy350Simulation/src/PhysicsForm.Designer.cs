@@ -135,7 +135,7 @@ namespace Phy350Simulation
             // 
             // SoftObjectButton
             // 
-            this.SoftObjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.SoftObjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.SoftObjectButton.Location = new System.Drawing.Point(4, 499);
             this.SoftObjectButton.Name = "SoftObjectButton";
@@ -147,6 +147,8 @@ namespace Phy350Simulation
             // 
             // RigidObjectButton
             // 
+            this.RigidObjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.RigidObjectButton.Location = new System.Drawing.Point(4, 469);
             this.RigidObjectButton.Name = "RigidObjectButton";
             this.RigidObjectButton.Size = new System.Drawing.Size(121, 23);
@@ -157,7 +159,7 @@ namespace Phy350Simulation
             // 
             // AddObjectButton
             // 
-            this.AddObjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.AddObjectButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.AddObjectButton.Location = new System.Drawing.Point(4, 439);
             this.AddObjectButton.Name = "AddObjectButton";
