@@ -601,7 +601,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The subtraction uses offset 12, the capacity end. A null first pointer yields 0.
+    /// The subtraction uses offset 8, the last pointer. A null first pointer yields 0.
     /// </summary>
     internal static unsafe uint CountProperties(std.EntityPayload* list) {
         uint first = (uint)(*(int*)((nint)list + 4));
@@ -609,7 +609,7 @@ internal partial class Module1 {
         if (first == 0u) {
             count = 0;
         } else {
-            count = *(int*)((nint)list + 12) - (int)first >> 2;
+            count = *(int*)((nint)list + 8) - (int)first >> 2;
         }
         return (uint)count;
     }
@@ -911,13 +911,13 @@ internal partial class Module1 {
     }
 
     internal static unsafe std.EntityIterator* EntityBegin(std.EntityList* list, std.EntityIterator* result) {
-        Engine.Entity.Entity** last = (Engine.Entity.Entity**)(*(int*)((nint)list + 8));
+        Engine.Entity.Entity** first = (Engine.Entity.Entity**)(*(int*)((nint)list + 4));
         *(int*)result = 0;
-        if (!((uint)(*(int*)((nint)list + 4)) <= (nuint)(nint)last)) {
+        if (!((nuint)(nint)first <= (uint)(*(int*)((nint)list + 8)))) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = (int)list;
-        *(int*)((nint)result + 4) = (int)last;
+        *(int*)((nint)result + 4) = (int)first;
         return result;
     }
 

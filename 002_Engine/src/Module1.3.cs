@@ -500,20 +500,20 @@ internal partial class Module1
         else
         {
             // A triangle is 24 bytes. A null first pointer means an empty vector and gives 0.
-            count = (*(int*)((byte*)vector + 12) - (int)first) / 24;
+            count = (*(int*)((byte*)vector + 8) - (int)first) / 24;
         }
         return (uint)count;
     }
 
     internal static unsafe TriangleIterator* BeginTriangles(TriangleVector* vector, TriangleIterator* result)
     {
-        Geometry.Triangle* last = (Geometry.Triangle*)(*(int*)((byte*)vector + 8));
+        Geometry.Triangle* first = (Geometry.Triangle*)(*(int*)((byte*)vector + 4));
         *(int*)result = 0;
-        if (!((uint)(*(int*)((byte*)vector + 4)) <= (uint)last)) {
+        if (!((uint)first <= (uint)(*(int*)((byte*)vector + 8)))) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = (int)vector;
-        *(int*)((byte*)result + 4) = (int)last;
+        *(int*)((byte*)result + 4) = (int)first;
         return result;
     }
 
@@ -578,14 +578,14 @@ internal partial class Module1
 
     internal static unsafe TriangleIterator* EndTriangles(TriangleVector* vector, TriangleIterator* result)
     {
-        Geometry.Triangle* first = (Geometry.Triangle*)(*(int*)((byte*)vector + 4));
+        Geometry.Triangle* last = (Geometry.Triangle*)(*(int*)((byte*)vector + 8));
         *(int*)result = 0;
-        if (!((uint)first <= (uint)(*(int*)((byte*)vector + 8))))
+        if (!((uint)(*(int*)((byte*)vector + 4)) <= (uint)last))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)result = (int)vector;
-        *(int*)((byte*)result + 4) = (int)first;
+        *(int*)((byte*)result + 4) = (int)last;
         return result;
     }
 

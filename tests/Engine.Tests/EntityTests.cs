@@ -34,6 +34,17 @@ namespace Engine.Tests
 		}
 
 		[Fact]
+		public void AnEntityVectorsBeginIteratorStandsAtItsFirstPointer()
+		{
+			int* list = (int*)Factory.Allocate(16u);
+			int* items = (int*)Factory.Allocate(8u);
+			list[1] = (int)items;
+			list[2] = list[3] = (int)(items + 2);
+			int* begin = (int*)Module1.EntityBegin((std.EntityList*)list, Factory.Create<std.EntityIterator>());
+			Assert.Equal(list[1], begin[1]);
+		}
+
+		[Fact]
 		public void RemovingAnEntityReleasesItsProperties()
 		{
 			Engine.Initialize();

@@ -1,4 +1,5 @@
 using Engine.Math;
+using Engine.Memory;
 using Engine.Properties;
 using Xunit;
 
@@ -17,6 +18,11 @@ namespace Engine.Tests
 			Assert.True(Support.IsClosed(geometry));
 			Assert.Equal(1f, Support.Volume(geometry), 4);
 			Assert.Equal((float)System.Math.Sqrt(3) / 2f, body->_radius, 4);
+			int* triangles = (int*)&geometry->_triangles;
+			int* begin = (int*)Module1.BeginTriangles(&geometry->_triangles, Factory.Create<std.TriangleIterator>());
+			int* end = (int*)Module1.EndTriangles(&geometry->_triangles, Factory.Create<std.TriangleIterator>());
+			Assert.Equal(new[] { triangles[1], triangles[2] }, new[] { begin[1], end[1] });
+			Assert.Equal(12u, Module1.TriangleCount(&geometry->_triangles));
 			Assert.Equal(1f, Support.Get<Position3D>(id, Position3D.TypeID)->_position.z);
 			Assert.True(Support.Get<PhysicsMesh>(id, PhysicsMesh.TypeID) == null);
 			Assert.Equal(new float[] { 1f / 6f, 0f, 0f, 0f, 1f / 6f, 0f, 0f, 0f, 1f / 6f }, new[] { body->_inertia.m[0], body->_inertia.m[1], body->_inertia.m[2], body->_inertia.m[3], body->_inertia.m[4], body->_inertia.m[5], body->_inertia.m[6], body->_inertia.m[7], body->_inertia.m[8] });

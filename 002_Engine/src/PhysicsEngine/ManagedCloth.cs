@@ -18,6 +18,7 @@ namespace PhysicsEngine
             {
                 _clothfree(_cloth);
                 delete(_cloth);
+                _cloth = null;
             }
         }
 
@@ -35,8 +36,7 @@ namespace PhysicsEngine
         }
 
         /// <summary>
-        /// Repeats destroy inline; _cloth is not cleared afterwards, so a second Dispose frees it
-        /// again.
+        /// Repeats destroy inline and clears _cloth, so a second Dispose frees nothing.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -47,6 +47,7 @@ namespace PhysicsEngine
                 {
                     _clothfree(cloth);
                     delete(cloth);
+                    _cloth = null;
                 }
             }
         }

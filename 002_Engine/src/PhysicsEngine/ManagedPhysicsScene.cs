@@ -28,6 +28,7 @@ namespace PhysicsEngine
                 array->_end = 0;
                 array->_size = 0;
                 delete(_scene);
+                _scene = null;
             }
         }
 

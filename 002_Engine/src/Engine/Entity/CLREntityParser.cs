@@ -43,10 +43,12 @@ namespace Engine.Entity
 		{
 			get
 			{
-				return new String(_entity->_name.c_str(), 0, (int)_entity->_name.size(), System.Text.Encoding.UTF8);
+				return _entity == null ? "" : new String(_entity->_name.c_str(), 0, (int)_entity->_name.size(), System.Text.Encoding.UTF8);
 			}
 			set
 			{	
+				if (_entity == null)
+					return;
 				// An entity whose name has size zero is passed to the invalid parameter handler.
 				var strMax = _entity->_name.size();
 				if (strMax == 0)
@@ -55,9 +57,9 @@ namespace Engine.Entity
 		}
 		
 		/// <summary>
-		/// Narrows the native id to uint.
+		/// Narrows the native id to uint; 0, which no entity has, without an entity.
 		/// </summary>
-		public uint ID { get { return (uint)_entity->_id; } }
+		public uint ID { get { return _entity == null ? 0u : (uint)_entity->_id; } }
 
 		/// <summary>
 		/// Adds to the acceleration that the next physics step applies; no physics, no change.
