@@ -1,7 +1,7 @@
-// Stand-in for the C++ standard library helpers that the engine calls under their short names
-// (the containers' allocate, buy-node, size, reserve, clear and fill helpers), and for the C
-// runtime's memmove_s and _invalid_parameter_noinfo. Blocks come from Engine.Memory.Factory and
-// keep their addresses in 4-byte slots, as the containers of Module1 read them.
+// Stand-in for the C++ standard library helpers that the engine calls (the containers' allocate,
+// buy-node, size, reserve, clear and fill helpers), and for the C runtime's memmove_s and
+// _invalid_parameter_noinfo. Blocks come from Engine.Memory.Factory and keep their addresses in
+// 4-byte slots, as the containers of Module1 read them.
 using System;
 using std;
 using Engine.Math;
@@ -32,27 +32,22 @@ internal unsafe partial class Module1
 		throw new length_error("vector<T> too long");
 	}
 
-	internal static void aai() { ThrowLengthError(); }
-	internal static void aaz() { ThrowLengthError(); }
-	internal static void afq() { ThrowLengthError(); }
-	internal static void awy() { ThrowLengthError(); }
-
-	internal static Vertex* aaj(NativeFunctor* allocator, uint count)
+	internal static Vertex* AllocateVertices(NativeFunctor* allocator, uint count)
 	{
 		return (Vertex*)Factory.Allocate(count * 56u);
 	}
 
-	internal static Vector3* aba(NativeFileTime* allocator, uint count)
+	internal static Vector3* AllocateVector3s(NativeFileTime* allocator, uint count)
 	{
 		return (Vector3*)Factory.Allocate(count * 12u);
 	}
 
-	internal static Engine.Entity.Entity** afr(NativeMapNode* allocator, uint count)
+	internal static Engine.Entity.Entity** AllocateEntityPointers(NativeMapNode* allocator, uint count)
 	{
 		return (Engine.Entity.Entity**)Factory.Allocate(count * 4u);
 	}
 
-	internal static Engine.Properties.Rk4Integrator.Rk4Data* awz(NativeIterMarker* allocator, uint count)
+	internal static Engine.Properties.Rk4Integrator.Rk4Data* AllocateRk4Data(NativeIterMarker* allocator, uint count)
 	{
 		return (Engine.Properties.Rk4Integrator.Rk4Data*)Factory.Allocate(count * 144u);
 	}
@@ -61,7 +56,7 @@ internal unsafe partial class Module1
 	/// Buys the head node of an entity list: a node whose next (+0) and previous (+4) links
 	/// point at itself.
 	/// </summary>
-	internal static EntityList2._Node* aew(EntityContainerTraits* list)
+	internal static EntityList2._Node* BuildEntityHeadNode(EntityContainerTraits* list)
 	{
 		EntityList2._Node* head = (EntityList2._Node*)Factory.Allocate(8u + (uint)sizeof(Engine.Entity.Entity));
 		*(int*)head = (int)head;
@@ -70,13 +65,13 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Empties a property vector; its storage stays.</summary>
-	internal static void adp(EntityPayload* vector)
+	internal static void ClearPropertyList(EntityPayload* vector)
 	{
 		*(int*)((nint)vector + 8) = *(int*)((nint)vector + 4);
 	}
 
 	/// <summary>The element count of a vector of 4-byte values.</summary>
-	internal static uint anj(VectorBuffer* vector)
+	internal static uint CountScalars(VectorBuffer* vector)
 	{
 		int first = *(int*)((nint)vector + 4);
 		return first == 0 ? 0u : (uint)((*(int*)((nint)vector + 8) - first) >> 2);
@@ -85,7 +80,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Gives an empty vector of 4-byte values room for count; false, with no storage, for 0.
 	/// </summary>
-	internal static bool aod(VectorBuffer* vector, uint count)
+	internal static bool ReserveScalars(VectorBuffer* vector, uint count)
 	{
 		*(int*)((nint)vector + 4) = 0;
 		*(int*)((nint)vector + 8) = 0;
@@ -101,7 +96,7 @@ internal unsafe partial class Module1
 		return true;
 	}
 
-	internal static void aul(VectorBuffer* vector)
+	internal static void ClearScalars(VectorBuffer* vector)
 	{
 		*(int*)((nint)vector + 8) = *(int*)((nint)vector + 4);
 	}
@@ -110,13 +105,13 @@ internal unsafe partial class Module1
 	/// Copy-constructs a physics vertex at ptr: its 32 bytes of state, and a copy of its own
 	/// vector at +32.
 	/// </summary>
-	internal static void avd(PhysicsVertex* ptr, PhysicsVertex* value)
+	internal static void CopyConstructVertex(PhysicsVertex* ptr, PhysicsVertex* value)
 	{
 		Buffer.MemoryCopy(value, ptr, 32, 32);
 		VectorBuffer* source = (VectorBuffer*)((nint)value + 32);
 		VectorBuffer* target = (VectorBuffer*)((nint)ptr + 32);
-		uint count = anj(source);
-		if (aod(target, count))
+		uint count = CountScalars(source);
+		if (ReserveScalars(target, count))
 		{
 			memmove_s((void*)*(int*)((nint)target + 4), count * 4u, (void*)*(int*)((nint)source + 4), count * 4u);
 			*(int*)((nint)target + 8) = *(int*)((nint)target + 12);
@@ -124,12 +119,12 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Assigns value to every physics vertex in [first, last).</summary>
-	internal static void atm(PhysicsVertex* first, PhysicsVertex* last, PhysicsVertex* value)
+	internal static void AssignVertexRange(PhysicsVertex* first, PhysicsVertex* last, PhysicsVertex* value)
 	{
 		for (; first != last; first = (PhysicsVertex*)((nint)first + 48))
 		{
 			DestroyVertexBuffer(first);
-			avd(first, value);
+			CopyConstructVertex(first, value);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the C++ standard library that the native engine was built on: the layout and tag
 // types of its containers, iterators and exceptions, and the string that holds an entity's name
-// (the helpers that the engine calls under short names are in Module1.Std.cs). Containers keep
+// (the helpers that the engine calls are in Module1.Std.cs). Containers keep
 // their addresses in 4-byte slots; every block comes from Engine.Memory.Factory.
 using System;
 using System.Runtime.InteropServices;

@@ -20,14 +20,14 @@ internal partial class Module1 {
         }
         // 76695844 is the largest count whose byte size, at 56 bytes per vertex, still fits in 32
         // bits (76695844 * 56 = 4294967264). Above that, the end pointer computed below would
-        // wrap, so aai() is called first.
+        // wrap, so ThrowLengthError() is called first.
         if (76695844u < _Capacity) {
-            aai();
+            ThrowLengthError();
         }
         // The new buffer starts with no elements, so the first and last pointers are equal and
         // only the capacity end moves. For example, with 10 vertices the capacity end is storage +
         // 560.
-        Engine.Math.Vertex* storage = aaj((std.NativeFunctor*)buffer, _Capacity);
+        Engine.Math.Vertex* storage = AllocateVertices((std.NativeFunctor*)buffer, _Capacity);
         *(int*)((nint)buffer + 4) = (int)storage;
         *(int*)((nint)buffer + 8) = (int)storage;
         *(int*)((nint)buffer + 12) = (int)((int)_Capacity * 56 + (nint)storage);
@@ -239,9 +239,9 @@ internal partial class Module1 {
         // 357913941 is the largest count whose byte size, at 12 bytes per Vector3, fits in 32 bits
         // (357913941 * 12 = 4294967292).
         if (357913941u < _Capacity) {
-            aaz();
+            ThrowLengthError();
         }
-        Engine.Math.Vector3* storage = aba((std.NativeFileTime*)buffer, _Capacity);
+        Engine.Math.Vector3* storage = AllocateVector3s((std.NativeFileTime*)buffer, _Capacity);
         *(int*)((nint)buffer + 4) = (int)storage;
         *(int*)((nint)buffer + 8) = (int)storage;
         *(int*)((nint)buffer + 12) = (int)((int)_Capacity * 12 + (nint)storage);
@@ -532,7 +532,7 @@ internal partial class Module1 {
     /// <summary>
     /// Copies the property pointers of _Right into list. Self-assignment is skipped, because the
     /// copy would otherwise read and write the same storage. An empty _Right empties list through
-    /// adp.
+    /// ClearPropertyList.
     /// </summary>
     internal static unsafe std.EntityPayload* AssignPropertyList(std.EntityPayload* list, std.EntityPayload* _Right) {
         if ((nint)list != (nint)_Right) {
@@ -544,7 +544,7 @@ internal partial class Module1 {
                 rightCount = rightLast - (int)rightFirst >> 2;
             }
             if (rightCount == 0) {
-                adp(list);
+                ClearPropertyList(list);
             } else {
                 uint first = (uint)(*(int*)((nint)list + 4));
                 int size;
@@ -840,10 +840,11 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The head pointer at offset 4 comes from aew and the size at offset 8 starts at 0.
+    /// The head pointer at offset 4 comes from BuildEntityHeadNode and the size at offset 8 starts
+    /// at 0.
     /// </summary>
     internal static unsafe std.EntityContainerTraits* InitEntityNodeList(std.EntityContainerTraits* list) {
-        *(int*)((nint)list + 4) = (int)aew(list);
+        *(int*)((nint)list + 4) = (int)BuildEntityHeadNode(list);
         *(int*)((nint)list + 8) = 0;
         return list;
     }
@@ -950,9 +951,9 @@ internal partial class Module1 {
         }
         // 1073741823 keeps _Capacity * 4 within 32 bits for the 4-byte entity pointers.
         if (1073741823u < _Capacity) {
-            afq();
+            ThrowLengthError();
         }
-        Engine.Entity.Entity** storage = afr((std.NativeMapNode*)list, _Capacity);
+        Engine.Entity.Entity** storage = AllocateEntityPointers((std.NativeMapNode*)list, _Capacity);
         *(int*)((nint)list + 4) = (int)storage;
         *(int*)((nint)list + 8) = (int)storage;
         *(int*)((nint)list + 12) = (int)((int)_Capacity * 4 + (nint)storage);

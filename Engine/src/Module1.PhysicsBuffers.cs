@@ -57,7 +57,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void FillVertices(PhysicsVertex* _First, PhysicsVertex* _Last, PhysicsVertex* _Val)
     {
-        atm(_First, _Last, _Val);
+        AssignVertexRange(_First, _Last, _Val);
     }
 
     internal static unsafe void DestroyTriangles(PhysicsTriangle* _First, PhysicsTriangle* _Last, NativeHashRange* _Al)
@@ -224,7 +224,7 @@ internal unsafe partial class Module1
             // and 8; a null first pointer counts as empty.
             _Count = _First == null ? 0 : (uint)(_Last - _First);
             if (_Count == 0)
-                aul(a);
+                ClearScalars(a);
             else
             {
                 _Myfirst = *(uint**)((byte*)a + 4);
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
                     {
                         // The source is split at the destination's current size: the first part
                         // overwrites existing elements and the rest is appended after the old end.
-                        _Mid = _First + anj(a);
+                        _Mid = _First + CountScalars(a);
                         CopyRangeForwardUnchecked(_First, _Mid, _Myfirst);
                         *(uint**)((byte*)a + 8) = CopyRangeForwardAllocated(a, _Mid, _Last, *(uint**)((byte*)a + 8));
                     }
@@ -258,7 +258,7 @@ internal unsafe partial class Module1
                             delete(_Myfirst);
                         // The end pointer is only written when the allocation call reports
                         // success.
-                        if (aod(a, anj(_Right)))
+                        if (ReserveScalars(a, CountScalars(_Right)))
                             *(uint**)((byte*)a + 8) = CopyRangeForwardAllocated(a, *(uint**)((byte*)_Right + 4), *(uint**)((byte*)_Right + 8), *(uint**)((byte*)a + 4));
                     }
                 }
@@ -269,7 +269,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ConstructVertexAt(NativeHashPair* a, PhysicsVertex* _Ptr, PhysicsVertex* _Val)
     {
-        avd(_Ptr, _Val);
+        CopyConstructVertex(_Ptr, _Val);
     }
 
     internal static unsafe void DestroyVertexAt(NativeHashPair* a, PhysicsVertex* _Ptr)
@@ -578,11 +578,11 @@ internal unsafe partial class Module1
         // A zero capacity allocates nothing and reports false, leaving the buffer empty.
         if (_Capacity == ((uint)0))
             return false;
-        // Requests above the maximum element count are passed to awy before any allocation is
-        // attempted.
+        // Requests above the maximum element count are passed to ThrowLengthError before any
+        // allocation is attempted.
         if (29826161u < _Capacity)
-            awy();
-        _Block = awz((NativeIterMarker*)a, _Capacity);
+            ThrowLengthError();
+        _Block = AllocateRk4Data((NativeIterMarker*)a, _Capacity);
         *(Rk4Integrator.Rk4Data**)((byte*)a + 4) = _Block;
         *(Rk4Integrator.Rk4Data**)((byte*)a + 8) = _Block;
         *(Rk4Integrator.Rk4Data**)((byte*)a + 12) = (Rk4Integrator.Rk4Data*)((byte*)_Block + _Capacity * 144);
