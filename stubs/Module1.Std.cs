@@ -32,22 +32,22 @@ internal unsafe partial class Module1
 		throw new length_error("vector<T> too long");
 	}
 
-	internal static Vertex* AllocateVertices(NativeFunctor* allocator, uint count)
+	internal static Vertex* AllocateVertices(VertexAllocator* allocator, uint count)
 	{
 		return (Vertex*)Factory.Allocate(count * 56u);
 	}
 
-	internal static Vector3* AllocateVector3s(NativeFileTime* allocator, uint count)
+	internal static Vector3* AllocateVector3s(Vector3Allocator* allocator, uint count)
 	{
 		return (Vector3*)Factory.Allocate(count * 12u);
 	}
 
-	internal static Engine.Entity.Entity** AllocateEntityPointers(NativeMapNode* allocator, uint count)
+	internal static Engine.Entity.Entity** AllocateEntityPointers(EntityArrayAllocator* allocator, uint count)
 	{
 		return (Engine.Entity.Entity**)Factory.Allocate(count * 4u);
 	}
 
-	internal static Engine.Properties.Rk4Integrator.Rk4Data* AllocateRk4Data(NativeIterMarker* allocator, uint count)
+	internal static Engine.Properties.Rk4Integrator.Rk4Data* AllocateRk4Data(Rk4DataAllocator* allocator, uint count)
 	{
 		return (Engine.Properties.Rk4Integrator.Rk4Data*)Factory.Allocate(count * 144u);
 	}

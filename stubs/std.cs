@@ -57,18 +57,18 @@ namespace std
 	[StructLayout(LayoutKind.Sequential, Size = 4)] public struct AllocatorProxy { }
 
 	// Allocators and their rebinders hold no state.
-	public struct NativeFunctor { }
-	public struct NativeFileTime { }
-	public struct NativeFilePointer { }
-	public struct NativeGuidPair { }
-	public struct NativeListNode { }
-	public struct NativeMapNode { }
-	public struct NativeHashNode { }
-	public struct NativeHashPair { }
-	public struct NativeHashRange { }
-	public struct NativeHashSet { }
-	public struct NativeHashTable { }
-	public struct NativeIterMarker { }
+	public struct VertexAllocator { }
+	public struct Vector3Allocator { }
+	public struct CollisionPairAllocator { }
+	public struct EntityAllocator { }
+	public struct PropertyBlockAllocator { }
+	public struct EntityArrayAllocator { }
+	public struct TriangleAllocator { }
+	public struct PhysicsVertexAllocator { }
+	public struct PhysicsTriangleAllocator { }
+	public struct ScalarAllocator { }
+	public struct SpringAllocator { }
+	public struct Rk4DataAllocator { }
 	public struct EntityAllocatorBase { }
 	public struct EntityListAllocator { }
 	public struct EntityListNodeAllocator { }

@@ -27,7 +27,7 @@ internal partial class Module1 {
         // The new buffer starts with no elements, so the first and last pointers are equal and
         // only the capacity end moves. For example, with 10 vertices the capacity end is storage +
         // 560.
-        Engine.Math.Vertex* storage = AllocateVertices((std.NativeFunctor*)buffer, _Capacity);
+        Engine.Math.Vertex* storage = AllocateVertices((std.VertexAllocator*)buffer, _Capacity);
         *(int*)((nint)buffer + 4) = (int)storage;
         *(int*)((nint)buffer + 8) = (int)storage;
         *(int*)((nint)buffer + 12) = (int)((int)_Capacity * 56 + (nint)storage);
@@ -51,33 +51,33 @@ internal partial class Module1 {
         *(int*)((nint)buffer + 12) = 0;
     }
 
-    internal static unsafe std.VertexAllocatorBase* BindVertexAllocator(std.VertexAllocatorBase* pair, std.NativeFunctor* _Al) {
+    internal static unsafe std.VertexAllocatorBase* BindVertexAllocator(std.VertexAllocatorBase* pair, std.VertexAllocator* _Al) {
         return pair;
     }
 
-    internal static unsafe std.NativeFunctor* VertexAllocatorOf(std.NativeFunctor* pair) {
+    internal static unsafe std.VertexAllocator* VertexAllocatorOf(std.VertexAllocator* pair) {
         return pair;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeFunctor* AssignVertexAllocator(std.NativeFunctor* pair, std.NativeFunctor* other) {
+    internal static unsafe std.VertexAllocator* AssignVertexAllocator(std.VertexAllocator* pair, std.VertexAllocator* other) {
         return pair;
     }
 
-    internal static unsafe void DeallocateVertex(std.NativeFunctor* allocator, Engine.Math.Vertex* _Ptr, uint count) {
+    internal static unsafe void DeallocateVertex(std.VertexAllocator* allocator, Engine.Math.Vertex* _Ptr, uint count) {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.WrapperAllocator* BindWrapperAllocator(std.WrapperAllocator* pair, std.NativeFilePointer* _Al) {
+    internal static unsafe std.WrapperAllocator* BindWrapperAllocator(std.WrapperAllocator* pair, std.CollisionPairAllocator* _Al) {
         return pair;
     }
 
-    internal static unsafe std.NativeFilePointer* TagAllocatorOf(std.NativeFilePointer* pair) {
+    internal static unsafe std.CollisionPairAllocator* TagAllocatorOf(std.CollisionPairAllocator* pair) {
         return pair;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeFilePointer* AssignTagAllocator(std.NativeFilePointer* pair, std.NativeFilePointer* other) {
+    internal static unsafe std.CollisionPairAllocator* AssignTagAllocator(std.CollisionPairAllocator* pair, std.CollisionPairAllocator* other) {
         return pair;
     }
 
@@ -143,16 +143,16 @@ internal partial class Module1 {
         *(int*)((nint)buffer + 12) = 0;
     }
 
-    internal static unsafe std.Vector3AllocatorBase* BindVector3Allocator(std.Vector3AllocatorBase* pair, std.NativeFileTime* _Al) {
+    internal static unsafe std.Vector3AllocatorBase* BindVector3Allocator(std.Vector3AllocatorBase* pair, std.Vector3Allocator* _Al) {
         return pair;
     }
 
-    internal static unsafe std.NativeFileTime* Vector3AllocatorOf(std.NativeFileTime* pair) {
+    internal static unsafe std.Vector3Allocator* Vector3AllocatorOf(std.Vector3Allocator* pair) {
         return pair;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeFileTime* AssignVector3Allocator(std.NativeFileTime* pair, std.NativeFileTime* other) {
+    internal static unsafe std.Vector3Allocator* AssignVector3Allocator(std.Vector3Allocator* pair, std.Vector3Allocator* other) {
         return pair;
     }
 
@@ -198,7 +198,7 @@ internal partial class Module1 {
         return (Engine.PhysicsEngine.CollisionPair*)((nint)_Pnode + 8);
     }
 
-    internal static unsafe std.WrapperAllocatorBase* BindWrapperAllocatorBase(std.WrapperAllocatorBase* pair, std.NativeFilePointer* _Al) {
+    internal static unsafe std.WrapperAllocatorBase* BindWrapperAllocatorBase(std.WrapperAllocatorBase* pair, std.CollisionPairAllocator* _Al) {
         return pair;
     }
 
@@ -241,7 +241,7 @@ internal partial class Module1 {
         if (357913941u < _Capacity) {
             ThrowLengthError();
         }
-        Engine.Math.Vector3* storage = AllocateVector3s((std.NativeFileTime*)buffer, _Capacity);
+        Engine.Math.Vector3* storage = AllocateVector3s((std.Vector3Allocator*)buffer, _Capacity);
         *(int*)((nint)buffer + 4) = (int)storage;
         *(int*)((nint)buffer + 8) = (int)storage;
         *(int*)((nint)buffer + 12) = (int)((int)_Capacity * 12 + (nint)storage);
@@ -251,11 +251,11 @@ internal partial class Module1 {
     internal static unsafe void ReleaseVector3Range(std.Vector3Buffer* buffer, Engine.Math.Vector3* _First, Engine.Math.Vector3* _Last) {
     }
 
-    internal static unsafe void DeallocateVector3(std.NativeFileTime* allocator, Engine.Math.Vector3* _Ptr, uint count) {
+    internal static unsafe void DeallocateVector3(std.Vector3Allocator* allocator, Engine.Math.Vector3* _Ptr, uint count) {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe uint MaxAllocationCount(std.NativeFunctor* allocator) {
+    internal static unsafe uint MaxAllocationCount(std.VertexAllocator* allocator) {
         return 76695844u;
     }
 
@@ -263,7 +263,7 @@ internal partial class Module1 {
         return 97612893u;
     }
 
-    internal static unsafe std.NodeListStorage* BindNodeStorage(std.NodeListStorage* storage, std.NativeFilePointer* _Al) {
+    internal static unsafe std.NodeListStorage* BindNodeStorage(std.NodeListStorage* storage, std.CollisionPairAllocator* _Al) {
         return storage;
     }
 
@@ -295,11 +295,11 @@ internal partial class Module1 {
         return (byte)((byte)(*(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe uint MaxWrapperCount(std.NativeFilePointer* allocator) {
+    internal static unsafe uint MaxWrapperCount(std.CollisionPairAllocator* allocator) {
         return 97612893u;
     }
 
-    internal static unsafe uint MaxVector3Capacity(std.NativeFileTime* allocator) {
+    internal static unsafe uint MaxVector3Capacity(std.Vector3Allocator* allocator) {
         return 357913941u;
     }
 
@@ -330,10 +330,10 @@ internal partial class Module1 {
         return handle;
     }
 
-    internal static unsafe void DestroyVertexRange(Engine.Math.Vertex* _First, Engine.Math.Vertex* _Last, std.NativeFunctor* _Al) {
+    internal static unsafe void DestroyVertexRange(Engine.Math.Vertex* _First, Engine.Math.Vertex* _Last, std.VertexAllocator* _Al) {
     }
 
-    internal static unsafe std.NodeListAllocator* BindNodeAllocator(std.NodeListAllocator* pair, std.NativeFilePointer* allocator) {
+    internal static unsafe std.NodeListAllocator* BindNodeAllocator(std.NodeListAllocator* pair, std.CollisionPairAllocator* allocator) {
         return pair;
     }
 
@@ -347,10 +347,10 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe void DestroyVector3Range(Engine.Math.Vector3* _First, Engine.Math.Vector3* _Last, std.NativeFileTime* _Al) {
+    internal static unsafe void DestroyVector3Range(Engine.Math.Vector3* _First, Engine.Math.Vector3* _Last, std.Vector3Allocator* _Al) {
     }
 
-    internal static unsafe std.TagAllocatorBase* BindTagAllocatorBase(std.TagAllocatorBase* pair, std.NativeFilePointer* allocator) {
+    internal static unsafe std.TagAllocatorBase* BindTagAllocatorBase(std.TagAllocatorBase* pair, std.CollisionPairAllocator* allocator) {
         return pair;
     }
 
@@ -377,7 +377,7 @@ internal partial class Module1 {
         return tag;
     }
 
-    internal static unsafe void DestroyVertexRangeTagged(Engine.Math.Vertex* _First, Engine.Math.Vertex* _Last, std.NativeFunctor* _Al, std._Nonscalar_ptr_iterator_tag tag) {
+    internal static unsafe void DestroyVertexRangeTagged(Engine.Math.Vertex* _First, Engine.Math.Vertex* _Last, std.VertexAllocator* _Al, std._Nonscalar_ptr_iterator_tag tag) {
     }
 
     internal static unsafe std._Nonscalar_ptr_iterator_tag NonscalarVector3IteratorTag(Engine.Math.Vector3** first, Engine.Math.Vector3** last) {
@@ -385,13 +385,13 @@ internal partial class Module1 {
         return tag;
     }
 
-    internal static unsafe void DestroyVector3RangeTagged(Engine.Math.Vector3* _First, Engine.Math.Vector3* _Last, std.NativeFileTime* _Al, std._Nonscalar_ptr_iterator_tag tag) {
+    internal static unsafe void DestroyVector3RangeTagged(Engine.Math.Vector3* _First, Engine.Math.Vector3* _Last, std.Vector3Allocator* _Al, std._Nonscalar_ptr_iterator_tag tag) {
     }
 
-    internal static unsafe void DestroyVertex(std.NativeFunctor* allocator, Engine.Math.Vertex* _Ptr) {
+    internal static unsafe void DestroyVertex(std.VertexAllocator* allocator, Engine.Math.Vertex* _Ptr) {
     }
 
-    internal static unsafe void DestroyVector3(std.NativeFileTime* allocator, Engine.Math.Vector3* _Ptr) {
+    internal static unsafe void DestroyVector3(std.Vector3Allocator* allocator, Engine.Math.Vector3* _Ptr) {
     }
 
     internal static unsafe Engine.Math.Vertex* DereferenceCheckedVertexIterator(Engine.Math.Vertex** _It, std._Unchanged_checked_iterator_base_type_tag tag) {
@@ -614,7 +614,7 @@ internal partial class Module1 {
         return (uint)count;
     }
 
-    internal static unsafe std.NativeListNode* PropertyAllocatorOf(std.NativeListNode* allocator) {
+    internal static unsafe std.PropertyBlockAllocator* PropertyAllocatorOf(std.PropertyBlockAllocator* allocator) {
         return allocator;
     }
 
@@ -725,7 +725,7 @@ internal partial class Module1 {
         return (Engine.Entity.Property**)end;
     }
 
-    internal static unsafe void FillPropertiesWithAllocator(Engine.Entity.Property** _First, uint _Count, Engine.Entity.Property** _Val, std.NativeListNode* _Al) {
+    internal static unsafe void FillPropertiesWithAllocator(Engine.Entity.Property** _First, uint _Count, Engine.Entity.Property** _Val, std.PropertyBlockAllocator* _Al) {
         Engine.Entity.Property** result;
         uint i = _Count;
         result = _First;
@@ -757,7 +757,7 @@ internal partial class Module1 {
         return (Engine.Entity.Property**)end;
     }
 
-    internal static unsafe Engine.Entity.Property** CopyPropertyRangeAllocated(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.NativeListNode* _Al) {
+    internal static unsafe Engine.Entity.Property** CopyPropertyRangeAllocated(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.PropertyBlockAllocator* _Al) {
         int bytes;
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         bytes = (int)count * 4;
@@ -768,7 +768,7 @@ internal partial class Module1 {
         return (Engine.Entity.Property**)end;
     }
 
-    internal static unsafe void FillPropertiesTagged(Engine.Entity.Property** _First, uint _Count, Engine.Entity.Property** _Val, std.NativeListNode* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
+    internal static unsafe void FillPropertiesTagged(Engine.Entity.Property** _First, uint _Count, Engine.Entity.Property** _Val, std.PropertyBlockAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
         Engine.Entity.Property** result;
         uint i = _Count;
         result = _First;
@@ -785,7 +785,7 @@ internal partial class Module1 {
         return (Engine.Entity.Property**)(*(int*)_It);
     }
 
-    internal static unsafe Engine.Entity.Property** CopyPropertyRangeChecked(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.NativeListNode* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
+    internal static unsafe Engine.Entity.Property** CopyPropertyRangeChecked(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.PropertyBlockAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag) {
         int bytes;
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         bytes = (int)count * 4;
@@ -883,16 +883,16 @@ internal partial class Module1 {
         return iterator;
     }
 
-    internal static unsafe std.EntityNodeAllocator* BindEntityNodeAllocator(std.EntityNodeAllocator* pair, std.NativeGuidPair* _Al) {
+    internal static unsafe std.EntityNodeAllocator* BindEntityNodeAllocator(std.EntityNodeAllocator* pair, std.EntityAllocator* _Al) {
         return pair;
     }
 
-    internal static unsafe std.NativeGuidPair* EntityNodeAllocatorOf(std.NativeGuidPair* allocator) {
+    internal static unsafe std.EntityAllocator* EntityNodeAllocatorOf(std.EntityAllocator* allocator) {
         return allocator;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeGuidPair* AssignEntityNodeAllocator(std.NativeGuidPair* allocator, std.NativeGuidPair* other) {
+    internal static unsafe std.EntityAllocator* AssignEntityNodeAllocator(std.EntityAllocator* allocator, std.EntityAllocator* other) {
         return allocator;
     }
 
@@ -953,7 +953,7 @@ internal partial class Module1 {
         if (1073741823u < _Capacity) {
             ThrowLengthError();
         }
-        Engine.Entity.Entity** storage = AllocateEntityPointers((std.NativeMapNode*)list, _Capacity);
+        Engine.Entity.Entity** storage = AllocateEntityPointers((std.EntityArrayAllocator*)list, _Capacity);
         *(int*)((nint)list + 4) = (int)storage;
         *(int*)((nint)list + 8) = (int)storage;
         *(int*)((nint)list + 12) = (int)((int)_Capacity * 4 + (nint)storage);
@@ -978,16 +978,16 @@ internal partial class Module1 {
         return (Engine.Entity.Entity**)((int)(_Count * 4u) + (nint)_Ptr);
     }
 
-    internal static unsafe std.EntityAllocatorBase* BindEntityAllocator(std.EntityAllocatorBase* pair, std.NativeMapNode* _Al) {
+    internal static unsafe std.EntityAllocatorBase* BindEntityAllocator(std.EntityAllocatorBase* pair, std.EntityArrayAllocator* _Al) {
         return pair;
     }
 
-    internal static unsafe std.NativeMapNode* EntityAllocatorOf(std.NativeMapNode* allocator) {
+    internal static unsafe std.EntityArrayAllocator* EntityAllocatorOf(std.EntityArrayAllocator* allocator) {
         return allocator;
     }
 
     [SpecialName]
-    internal static unsafe std.NativeMapNode* AssignEntityAllocator(std.NativeMapNode* allocator, std.NativeMapNode* other) {
+    internal static unsafe std.EntityArrayAllocator* AssignEntityAllocator(std.EntityArrayAllocator* allocator, std.EntityArrayAllocator* other) {
         return allocator;
     }
 
@@ -1008,7 +1008,7 @@ internal partial class Module1 {
         return (std.EntityList2._Node*)(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe std.EntityPtrAllocator* BindEntityPtrAllocator(std.EntityPtrAllocator* pair, std.NativeGuidPair* _Al) {
+    internal static unsafe std.EntityPtrAllocator* BindEntityPtrAllocator(std.EntityPtrAllocator* pair, std.EntityAllocator* _Al) {
         return pair;
     }
 

@@ -71,7 +71,7 @@ internal partial class Module1
         return 214748364u;
     }
 
-    internal static unsafe EntityList2* GetEntityListAllocator(EntityList2* result, NativeGuidPair* _Al)
+    internal static unsafe EntityList2* GetEntityListAllocator(EntityList2* result, EntityAllocator* _Al)
     {
         return result;
     }
@@ -80,7 +80,7 @@ internal partial class Module1
     /// Copies the first word and then the payload at offset 4. A null target copies nothing but
     /// still counts as constructed.
     /// </summary>
-    internal static unsafe void ConstructEntity(NativeGuidPair* allocator, Entity* _Ptr, Entity* _Val)
+    internal static unsafe void ConstructEntity(EntityAllocator* allocator, Entity* _Ptr, Entity* _Val)
     {
         Entity* target = _Ptr;
         void* place = _Ptr;
@@ -99,7 +99,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe uint MaxEntityCountBytes(NativeMapNode* node)
+    internal static unsafe uint MaxEntityCountBytes(EntityArrayAllocator* node)
     {
         return 1073741823u;
     }
@@ -130,7 +130,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint MaxEntityCapacity(NativeGuidPair* allocator)
+    internal static unsafe uint MaxEntityCapacity(EntityAllocator* allocator)
     {
         return 214748364u;
     }
@@ -139,7 +139,7 @@ internal partial class Module1
     /// Writes the same pointer value into _Count consecutive slots. A zero count writes nothing,
     /// and the caller must supply room for _Count slots.
     /// </summary>
-    internal static unsafe void FillEntities(Entity** _First, uint _Count, Entity** _Val, NativeMapNode* _Al)
+    internal static unsafe void FillEntities(Entity** _First, uint _Count, Entity** _Val, EntityArrayAllocator* _Al)
     {
         uint remaining = _Count;
         Entity** dest = _First;
@@ -153,7 +153,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe EntityListAllocator* GetEntityNodeAllocator(EntityListAllocator* result, NativeGuidPair* allocator)
+    internal static unsafe EntityListAllocator* GetEntityNodeAllocator(EntityListAllocator* result, EntityAllocator* allocator)
     {
         return result;
     }
@@ -213,7 +213,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe EntityListNodeAllocator* GetEntityListNodeAllocator(EntityListNodeAllocator* result, NativeGuidPair* allocator)
+    internal static unsafe EntityListNodeAllocator* GetEntityListNodeAllocator(EntityListNodeAllocator* result, EntityAllocator* allocator)
     {
         return result;
     }
@@ -236,7 +236,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void FillEntityCountChecked(Entity** _First, uint _Count, Entity** _Val, NativeMapNode* allocator, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
+    internal static unsafe void FillEntityCountChecked(Entity** _First, uint _Count, Entity** _Val, EntityArrayAllocator* allocator, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
     {
         uint remaining = _Count;
         Entity** dest = _First;
@@ -254,7 +254,7 @@ internal partial class Module1
     /// Forward copy: the result is _Dest plus the copied byte count, so a 3-element range gives
     /// _Dest + 12 bytes.
     /// </summary>
-    internal static unsafe Entity** CopyEntityRange(Entity** _First, Entity** _Last, Entity** _Dest, NativeMapNode* _Al)
+    internal static unsafe Entity** CopyEntityRange(Entity** _First, Entity** _Last, Entity** _Dest, EntityArrayAllocator* _Al)
     {
         uint count = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
         int bytes = (int)count * 4;
@@ -316,7 +316,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe Entity** CopyEntityRangeTagged(Entity** _First, Entity** _Last, Entity** _Dest, NativeMapNode* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
+    internal static unsafe Entity** CopyEntityRangeTagged(Entity** _First, Entity** _Last, Entity** _Dest, EntityArrayAllocator* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
     {
         uint count = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
         int bytes = (int)count * 4;
@@ -362,7 +362,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe Entity** CopyEntityRangeChecked(Entity** _First, Entity** _Last, Entity** _Dest, NativeMapNode* _Al)
+    internal static unsafe Entity** CopyEntityRangeChecked(Entity** _First, Entity** _Last, Entity** _Dest, EntityArrayAllocator* _Al)
     {
         uint count = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
         int bytes = (int)count * 4;
@@ -385,7 +385,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe Entity** CopyEntityRangeScalar(Entity** _First, Entity** _Last, Entity** _Dest, NativeMapNode* allocator, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
+    internal static unsafe Entity** CopyEntityRangeScalar(Entity** _First, Entity** _Last, Entity** _Dest, EntityArrayAllocator* allocator, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
     {
         uint count = (uint)((int)((byte*)_Last - (byte*)_First) >> 2);
         int bytes = (int)count * 4;
@@ -539,7 +539,7 @@ internal partial class Module1
         }
         // After this call, first and last both point at the new buffer and the end of storage is
         // buffer + capacity * 24. For example, a capacity of 4 ends 96 bytes past the start.
-        Geometry.Triangle* buffer = AllocateTriangles((NativeHashNode*)vector, _Capacity);
+        Geometry.Triangle* buffer = AllocateTriangles((TriangleAllocator*)vector, _Capacity);
         *(int*)((byte*)vector + 4) = (int)buffer;
         *(int*)((byte*)vector + 8) = (int)buffer;
         *(int*)((byte*)vector + 12) = (int)_Capacity * 24 + (int)buffer;
@@ -561,17 +561,17 @@ internal partial class Module1
         *(int*)((byte*)vector + 12) = 0;
     }
 
-    internal static unsafe TriangleAllocatorHolder* CreateTriangleAllocatorHolder(TriangleAllocatorHolder* holder, NativeHashNode* _Al)
+    internal static unsafe TriangleAllocatorHolder* CreateTriangleAllocatorHolder(TriangleAllocatorHolder* holder, TriangleAllocator* _Al)
     {
         return holder;
     }
 
-    internal static unsafe NativeHashNode* GetTriangleAllocatorBase(NativeHashNode* allocator)
+    internal static unsafe TriangleAllocator* GetTriangleAllocatorBase(TriangleAllocator* allocator)
     {
         return allocator;
     }
 
-    internal static unsafe NativeHashNode* CopyTriangleAllocator(NativeHashNode* target, NativeHashNode* source)
+    internal static unsafe TriangleAllocator* CopyTriangleAllocator(TriangleAllocator* target, TriangleAllocator* source)
     {
         return target;
     }
@@ -601,7 +601,7 @@ internal partial class Module1
     /// <summary>
     /// The count is not used. The whole block goes to delete.
     /// </summary>
-    internal static unsafe void DeallocateTriangles(NativeHashNode* allocator, Geometry.Triangle* _Ptr, uint count)
+    internal static unsafe void DeallocateTriangles(TriangleAllocator* allocator, Geometry.Triangle* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -641,7 +641,7 @@ internal partial class Module1
         return (*(int*)((byte*)left + 4) - *(int*)((byte*)_Right + 4)) / 24;
     }
 
-    internal static unsafe uint MaxTriangleAllocatorCount(NativeHashNode* allocator)
+    internal static unsafe uint MaxTriangleAllocatorCount(TriangleAllocator* allocator)
     {
         return 178956970u;
     }
@@ -689,7 +689,7 @@ internal partial class Module1
         InsertVertexRangeTagged(buffer, _Where, _First, _Last, default(forward_iterator_tag));
     }
 
-    internal static unsafe void DestroyTriangleRange(Geometry.Triangle* _First, Geometry.Triangle* _Last, NativeHashNode* _Al)
+    internal static unsafe void DestroyTriangleRange(Geometry.Triangle* _First, Geometry.Triangle* _Last, TriangleAllocator* _Al)
     {
     }
 
@@ -708,7 +708,7 @@ internal partial class Module1
         return default(_Undefined_move_tag);
     }
 
-    internal static unsafe void DestroyTriangleRangeTagged(Geometry.Triangle* _First, Geometry.Triangle* _Last, NativeHashNode* _Al, _Nonscalar_ptr_iterator_tag nonscalarTag)
+    internal static unsafe void DestroyTriangleRangeTagged(Geometry.Triangle* _First, Geometry.Triangle* _Last, TriangleAllocator* _Al, _Nonscalar_ptr_iterator_tag nonscalarTag)
     {
     }
 
@@ -727,7 +727,7 @@ internal partial class Module1
         return default(_Undefined_move_tag);
     }
 
-    internal static unsafe void DestroyTriangle(NativeHashNode* allocator, Geometry.Triangle* _Ptr)
+    internal static unsafe void DestroyTriangle(TriangleAllocator* allocator, Geometry.Triangle* _Ptr)
     {
     }
 

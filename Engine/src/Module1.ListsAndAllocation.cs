@@ -178,12 +178,12 @@ internal unsafe partial class Module1
 		InsertElements(vector, *(int*)((nint)(&_Where) + 4), (byte*)*(int*)((nint)(&_First) + 4), (byte*)*(int*)((nint)(&_Last) + 4));
 	}
 
-	internal static Property** AllocatePropertyBlock(NativeListNode* allocator, uint count)
+	internal static Property** AllocatePropertyBlock(PropertyBlockAllocator* allocator, uint count)
 	{
 		return (Property**)Factory.Allocate(count * 4u);
 	}
 
-	internal static Geometry.Triangle* AllocateTriangles(NativeHashNode* allocator, uint count)
+	internal static Geometry.Triangle* AllocateTriangles(TriangleAllocator* allocator, uint count)
 	{
 		return (Geometry.Triangle*)Factory.Allocate(count * 24u);
 	}

@@ -49,7 +49,7 @@ internal unsafe partial class Module1
         return (_Ret);
     }
 
-    internal static unsafe void DestroyVertices(PhysicsVertex* _First, PhysicsVertex* _Last, NativeHashPair* _Al)
+    internal static unsafe void DestroyVertices(PhysicsVertex* _First, PhysicsVertex* _Last, PhysicsVertexAllocator* _Al)
     {
         _Nonscalar_ptr_iterator_tag _Ptr_cat = default(_Nonscalar_ptr_iterator_tag);
         DestroyVerticesTagged(_First, _Last, _Al, _Ptr_cat);
@@ -60,11 +60,11 @@ internal unsafe partial class Module1
         AssignVertexRange(_First, _Last, _Val);
     }
 
-    internal static unsafe void DestroyTriangles(PhysicsTriangle* _First, PhysicsTriangle* _Last, NativeHashRange* _Al)
+    internal static unsafe void DestroyTriangles(PhysicsTriangle* _First, PhysicsTriangle* _Last, PhysicsTriangleAllocator* _Al)
     {
     }
 
-    internal static unsafe void DestroySprings(Spring* _First, Spring* _Last, NativeHashTable* _Al)
+    internal static unsafe void DestroySprings(Spring* _First, Spring* _Last, SpringAllocator* _Al)
     {
     }
 
@@ -73,7 +73,7 @@ internal unsafe partial class Module1
         return default(_Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void FillCountScalar(uint* _First, uint _Count, uint* _Val, NativeHashSet* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
+    internal static unsafe void FillCountScalar(uint* _First, uint _Count, uint* _Val, ScalarAllocator* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
     {
         for (; 0 < _Count; --_Count)
         {
@@ -97,11 +97,11 @@ internal unsafe partial class Module1
         return default(_Nonscalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void DeallocateScalarRange(uint* _First, uint* _Last, NativeHashSet* _Al, _Scalar_ptr_iterator_tag _Ptr_cat)
+    internal static unsafe void DeallocateScalarRange(uint* _First, uint* _Last, ScalarAllocator* _Al, _Scalar_ptr_iterator_tag _Ptr_cat)
     {
     }
 
-    internal static unsafe uint* CopyRangeForwardChecked(uint* _First, uint* _Last, uint* _Dest, NativeHashSet* _Al)
+    internal static unsafe uint* CopyRangeForwardChecked(uint* _First, uint* _Last, uint* _Dest, ScalarAllocator* _Al)
     {
         int _Count;
         uint* _Ret;
@@ -144,7 +144,7 @@ internal unsafe partial class Module1
         return (_Ret);
     }
 
-    internal static unsafe void DestroyVerticesTagged(PhysicsVertex* _First, PhysicsVertex* _Last, NativeHashPair* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
+    internal static unsafe void DestroyVerticesTagged(PhysicsVertex* _First, PhysicsVertex* _Last, PhysicsVertexAllocator* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
     {
         // Vertices are stepped by a fixed 48-byte stride, so this loop depends on that size of a
         // vertex record.
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
         return default(_Undefined_move_tag);
     }
 
-    internal static unsafe void DestroyTrianglesTagged(PhysicsTriangle* _First, PhysicsTriangle* _Last, NativeHashRange* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
+    internal static unsafe void DestroyTrianglesTagged(PhysicsTriangle* _First, PhysicsTriangle* _Last, PhysicsTriangleAllocator* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
     {
     }
 
@@ -186,7 +186,7 @@ internal unsafe partial class Module1
         return default(_Undefined_move_tag);
     }
 
-    internal static unsafe void DestroySpringsTagged(Spring* _First, Spring* _Last, NativeHashTable* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
+    internal static unsafe void DestroySpringsTagged(Spring* _First, Spring* _Last, SpringAllocator* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
     {
     }
 
@@ -267,12 +267,12 @@ internal unsafe partial class Module1
         return (a);
     }
 
-    internal static unsafe void ConstructVertexAt(NativeHashPair* a, PhysicsVertex* _Ptr, PhysicsVertex* _Val)
+    internal static unsafe void ConstructVertexAt(PhysicsVertexAllocator* a, PhysicsVertex* _Ptr, PhysicsVertex* _Val)
     {
         CopyConstructVertex(_Ptr, _Val);
     }
 
-    internal static unsafe void DestroyVertexAt(NativeHashPair* a, PhysicsVertex* _Ptr)
+    internal static unsafe void DestroyVertexAt(PhysicsVertexAllocator* a, PhysicsVertex* _Ptr)
     {
         uint* _Data;
         // A vertex owns a buffer whose first pointer sits at byte 36 (an embedded buffer at offset
@@ -285,11 +285,11 @@ internal unsafe partial class Module1
         *(int*)((byte*)_Ptr + 32 + 12) = 0;
     }
 
-    internal static unsafe void DestroyTriangleAt(NativeHashRange* a, PhysicsTriangle* _Ptr)
+    internal static unsafe void DestroyTriangleAt(PhysicsTriangleAllocator* a, PhysicsTriangle* _Ptr)
     {
     }
 
-    internal static unsafe void DestroySpringAt(NativeHashTable* a, Spring* _Ptr)
+    internal static unsafe void DestroySpringAt(SpringAllocator* a, Spring* _Ptr)
     {
     }
 
@@ -321,7 +321,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe uint* CopyRangeToAllocator(uint* _First, uint* _Last, uint* _Dest, NativeHashSet* _Al, _Undefined_move_tag _Move_cat, _Range_checked_iterator_tag _Checked)
+    internal static unsafe uint* CopyRangeToAllocator(uint* _First, uint* _Last, uint* _Dest, ScalarAllocator* _Al, _Undefined_move_tag _Move_cat, _Range_checked_iterator_tag _Checked)
     {
         int _Count;
         uint* _Ret;
@@ -373,7 +373,7 @@ internal unsafe partial class Module1
         return default(_Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe uint* CopyRangeForwardTagged(uint* _First, uint* _Last, uint* _Dest, NativeHashSet* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
+    internal static unsafe uint* CopyRangeForwardTagged(uint* _First, uint* _Last, uint* _Dest, ScalarAllocator* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
     {
         int _Count;
         uint* _Ret;
@@ -455,7 +455,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe uint* CopyRangeAllocatorless(uint* _First, uint* _Last, uint* _Dest, NativeHashSet* _Al)
+    internal static unsafe uint* CopyRangeAllocatorless(uint* _First, uint* _Last, uint* _Dest, ScalarAllocator* _Al)
     {
         int _Count;
         uint* _Ret;
@@ -496,7 +496,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe uint* CopyRangeForwardScalar(uint* _First, uint* _Last, uint* _Dest, NativeHashSet* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
+    internal static unsafe uint* CopyRangeForwardScalar(uint* _First, uint* _Last, uint* _Dest, ScalarAllocator* _Al, _Scalar_ptr_iterator_tag _Ptr_cat, _Range_checked_iterator_tag _Checked)
     {
         int _Count;
         uint* _Ret;
@@ -552,18 +552,18 @@ internal unsafe partial class Module1
         *(int*)((byte*)a + 12) = 0;
     }
 
-    internal static unsafe Rk4Rebinder* RebindRk4Allocator(Rk4Rebinder* a, NativeIterMarker* _Al)
+    internal static unsafe Rk4Rebinder* RebindRk4Allocator(Rk4Rebinder* a, Rk4DataAllocator* _Al)
     {
         return (a);
     }
 
-    internal static unsafe NativeIterMarker* GetRk4AllocatorCopy(NativeIterMarker* a)
+    internal static unsafe Rk4DataAllocator* GetRk4AllocatorCopy(Rk4DataAllocator* a)
     {
         return (a);
     }
 
     [SpecialName]
-    internal static unsafe NativeIterMarker* AllocatorAssign(NativeIterMarker* a, NativeIterMarker* b)
+    internal static unsafe Rk4DataAllocator* AllocatorAssign(Rk4DataAllocator* a, Rk4DataAllocator* b)
     {
         return (a);
     }
@@ -582,7 +582,7 @@ internal unsafe partial class Module1
         // allocation is attempted.
         if (29826161u < _Capacity)
             ThrowLengthError();
-        _Block = AllocateRk4Data((NativeIterMarker*)a, _Capacity);
+        _Block = AllocateRk4Data((Rk4DataAllocator*)a, _Capacity);
         *(Rk4Integrator.Rk4Data**)((byte*)a + 4) = _Block;
         *(Rk4Integrator.Rk4Data**)((byte*)a + 8) = _Block;
         *(Rk4Integrator.Rk4Data**)((byte*)a + 12) = (Rk4Integrator.Rk4Data*)((byte*)_Block + _Capacity * 144);
@@ -593,7 +593,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe void DeallocateRk4Data(NativeIterMarker* a, Rk4Integrator.Rk4Data* _Ptr, uint _Count)
+    internal static unsafe void DeallocateRk4Data(Rk4DataAllocator* a, Rk4Integrator.Rk4Data* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
@@ -604,12 +604,12 @@ internal unsafe partial class Module1
         return (29826161u);
     }
 
-    internal static unsafe uint MaxAllocatorSize(NativeIterMarker* a)
+    internal static unsafe uint MaxAllocatorSize(Rk4DataAllocator* a)
     {
         return (29826161u);
     }
 
-    internal static unsafe void DestroyRk4Range(Rk4Integrator.Rk4Data* _First, Rk4Integrator.Rk4Data* _Last, NativeIterMarker* _Al)
+    internal static unsafe void DestroyRk4Range(Rk4Integrator.Rk4Data* _First, Rk4Integrator.Rk4Data* _Last, Rk4DataAllocator* _Al)
     {
     }
 
@@ -618,11 +618,11 @@ internal unsafe partial class Module1
         return default(_Nonscalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void DestroyRk4RangeTagged(Rk4Integrator.Rk4Data* _First, Rk4Integrator.Rk4Data* _Last, NativeIterMarker* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
+    internal static unsafe void DestroyRk4RangeTagged(Rk4Integrator.Rk4Data* _First, Rk4Integrator.Rk4Data* _Last, Rk4DataAllocator* _Al, _Nonscalar_ptr_iterator_tag _Ptr_cat)
     {
     }
 
-    internal static unsafe void DeallocateRk4Item(NativeIterMarker* a, Rk4Integrator.Rk4Data* _Ptr)
+    internal static unsafe void DeallocateRk4Item(Rk4DataAllocator* a, Rk4Integrator.Rk4Data* _Ptr)
     {
     }
 

@@ -394,7 +394,7 @@ internal partial class Module1
         {
             ThrowLengthError();
         }
-        Engine.Entity.Property** source = AllocatePropertyBlock((std.NativeListNode*)vector, _Capacity);
+        Engine.Entity.Property** source = AllocatePropertyBlock((std.PropertyBlockAllocator*)vector, _Capacity);
         *(int*)((nint)vector + 4) = (int)source;
         *(int*)((nint)vector + 8) = (int)source;
         *(int*)((nint)vector + 12) = (int)_Capacity * 4 + (int)source;
@@ -413,13 +413,13 @@ internal partial class Module1
         *(int*)((nint)vector + 12) = 0;
     }
 
-    internal static unsafe std.PropertyAllocator* CreateAllocatorWrapper(std.PropertyAllocator* wrapper, std.NativeListNode* _Al)
+    internal static unsafe std.PropertyAllocator* CreateAllocatorWrapper(std.PropertyAllocator* wrapper, std.PropertyBlockAllocator* _Al)
     {
         return wrapper;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.NativeListNode* AssignAllocator(std.NativeListNode* left, std.NativeListNode* right)
+    internal static unsafe std.PropertyBlockAllocator* AssignAllocator(std.PropertyBlockAllocator* left, std.PropertyBlockAllocator* right)
     {
         return left;
     }
@@ -500,7 +500,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DeallocatePropertyBlock(std.NativeListNode* allocator, Engine.Entity.Property** _Ptr, uint count)
+    internal static unsafe void DeallocatePropertyBlock(std.PropertyBlockAllocator* allocator, Engine.Entity.Property** _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
@@ -523,7 +523,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DeallocateEntityArray(std.NativeMapNode* allocator, Engine.Entity.Entity** _Ptr, uint count)
+    internal static unsafe void DeallocateEntityArray(std.EntityArrayAllocator* allocator, Engine.Entity.Entity** _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
@@ -550,7 +550,7 @@ internal partial class Module1
         return state;
     }
 
-    internal static unsafe uint GetAllocatorMaxSize(std.NativeListNode* allocator)
+    internal static unsafe uint GetAllocatorMaxSize(std.PropertyBlockAllocator* allocator)
     {
         return 1073741823u;
     }
@@ -569,7 +569,7 @@ internal partial class Module1
         *(int*)((nint)vector + 12) = 0;
     }
 
-    internal static unsafe void DestroyPropertyRange(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, std.NativeListNode* _Al)
+    internal static unsafe void DestroyPropertyRange(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, std.PropertyBlockAllocator* _Al)
     {
     }
 
@@ -577,7 +577,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DestroyEntityRangeAlloc(Engine.Entity.Entity** _First, Engine.Entity.Entity** _Last, std.NativeMapNode* _Al)
+    internal static unsafe void DestroyEntityRangeAlloc(Engine.Entity.Entity** _First, Engine.Entity.Entity** _Last, std.EntityArrayAllocator* _Al)
     {
     }
 
@@ -624,7 +624,7 @@ internal partial class Module1
         return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void DestroyPropertyRangeTagged(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, std.NativeListNode* _Al, std._Scalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyPropertyRangeTagged(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, std.PropertyBlockAllocator* _Al, std._Scalar_ptr_iterator_tag tag)
     {
     }
 
@@ -633,7 +633,7 @@ internal partial class Module1
         return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void DestroyEntityRangeTagged(Engine.Entity.Entity** _First, Engine.Entity.Entity** _Last, std.NativeMapNode* _Al, std._Scalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyEntityRangeTagged(Engine.Entity.Entity** _First, Engine.Entity.Entity** _Last, std.EntityArrayAllocator* _Al, std._Scalar_ptr_iterator_tag tag)
     {
     }
 
@@ -651,7 +651,7 @@ internal partial class Module1
     /// The byte count is given as both the destination size and the source size, so the destination
     /// must already have room. The result points one past the last element copied.
     /// </summary>
-    internal static unsafe Engine.Entity.Property** CopyPropertyRange(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.NativeListNode* allocator, std._Scalar_ptr_iterator_tag scalarTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe Engine.Entity.Property** CopyPropertyRange(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.PropertyBlockAllocator* allocator, std._Scalar_ptr_iterator_tag scalarTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint num = (uint)(int)(((nint)_Last - (nint)_First) >> 2);
         int num2 = (int)num * 4;

@@ -29,7 +29,7 @@ namespace Engine.Entity
 			{
 				uint size = Module1.GetVectorSize(vector);
 				uint capacity = size < 2u ? 4u : size * 2u;
-				Property** storage = Module1.AllocatePropertyBlock((std.NativeListNode*)vector, capacity);
+				Property** storage = Module1.AllocatePropertyBlock((std.PropertyBlockAllocator*)vector, capacity);
 				last = (int)Module1.CopyPropertyRange((Property**)first, (Property**)last, storage);
 				Module1.delete((void*)first);
 				*(int*)((nint)vector + 4) = (int)storage;
