@@ -56,16 +56,16 @@ internal unsafe partial class Module1
 	/// Buys the head node of an entity list: a node whose next (+0) and previous (+4) links
 	/// point at itself.
 	/// </summary>
-	internal static EntityList2._Node* BuildEntityHeadNode(EntityContainerTraits* list)
+	internal static EntityListStorage._Node* BuildEntityHeadNode(EntityNodeList* list)
 	{
-		EntityList2._Node* head = (EntityList2._Node*)Factory.Allocate(8u + (uint)sizeof(Engine.Entity.Entity));
+		EntityListStorage._Node* head = (EntityListStorage._Node*)Factory.Allocate(8u + (uint)sizeof(Engine.Entity.Entity));
 		*(int*)head = (int)head;
 		*(int*)((nint)head + 4) = (int)head;
 		return head;
 	}
 
 	/// <summary>Empties a property vector; its storage stays.</summary>
-	internal static void ClearPropertyList(EntityPayload* vector)
+	internal static void ClearPropertyList(PropertyVector* vector)
 	{
 		*(int*)((nint)vector + 8) = *(int*)((nint)vector + 4);
 	}

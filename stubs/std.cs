@@ -9,7 +9,7 @@ namespace std
 {
 	/// <summary>A vector: +0 proxy, +4 first element, +8 end of used, +12 end of storage.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct _Container_base { }
-	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct EntityPayload { }
+	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct PropertyVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct EntityList { }
 	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct VertexBuffer { }
 	[StructLayout(LayoutKind.Sequential, Size = 16)] public struct TriangleVector { }
@@ -22,7 +22,7 @@ namespace std
 
 	/// <summary>A list: +0 proxy, +4 head node, +8 size. A node: +0 next, +4 previous, +8 value.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
-	public struct EntityContainerTraits
+	public struct EntityNodeList
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 8)] public struct EntityNodeIterator { }
 		[StructLayout(LayoutKind.Sequential, Size = 8)] public struct EntityNodeIteratorBase { }
@@ -35,7 +35,7 @@ namespace std
 		[StructLayout(LayoutKind.Sequential, Size = 8)] public struct NodeListConstIterator { }
 	}
 
-	public struct EntityList2 { public struct _Node { } }
+	public struct EntityListStorage { public struct _Node { } }
 	public struct NodeListStorage { public struct _Node { } }
 
 	/// <summary>An iterator: +0 owning container, +4 element or node.</summary>

@@ -354,7 +354,7 @@ internal partial class Module1 {
         return pair;
     }
 
-    internal static unsafe Engine.Entity.Property** PropertyAt(std.EntityPayload* list, uint _Pos) {
+    internal static unsafe Engine.Entity.Property** PropertyAt(std.PropertyVector* list, uint _Pos) {
         uint first = (uint)(*(int*)((nint)list + 4));
         // Bounds check against the element count, (last - first) >> 2 for 4-byte pointers. A null
         // buffer fails for every index, including 0.
@@ -522,7 +522,7 @@ internal partial class Module1 {
         return (uint)(*(int*)entity);
     }
 
-    internal static unsafe std.EntityPayload* ResetPropertyList(std.EntityPayload* list) {
+    internal static unsafe std.PropertyVector* ResetPropertyList(std.PropertyVector* list) {
         *(int*)((nint)list + 4) = 0;
         *(int*)((nint)list + 8) = 0;
         *(int*)((nint)list + 12) = 0;
@@ -534,7 +534,7 @@ internal partial class Module1 {
     /// copy would otherwise read and write the same storage. An empty _Right empties list through
     /// ClearPropertyList.
     /// </summary>
-    internal static unsafe std.EntityPayload* AssignPropertyList(std.EntityPayload* list, std.EntityPayload* _Right) {
+    internal static unsafe std.PropertyVector* AssignPropertyList(std.PropertyVector* list, std.PropertyVector* _Right) {
         if ((nint)list != (nint)_Right) {
             uint rightFirst = (uint)(*(int*)((nint)_Right + 4));
             int rightLast = 0;
@@ -603,7 +603,7 @@ internal partial class Module1 {
     /// <summary>
     /// The subtraction uses offset 8, the last pointer. A null first pointer yields 0.
     /// </summary>
-    internal static unsafe uint CountProperties(std.EntityPayload* list) {
+    internal static unsafe uint CountProperties(std.PropertyVector* list) {
         uint first = (uint)(*(int*)((nint)list + 4));
         int count;
         if (first == 0u) {
@@ -618,7 +618,7 @@ internal partial class Module1 {
         return allocator;
     }
 
-    internal static unsafe std.PropertyIterator* PropertyBegin(std.EntityPayload* list, std.PropertyIterator* result) {
+    internal static unsafe std.PropertyIterator* PropertyBegin(std.PropertyVector* list, std.PropertyIterator* result) {
         Engine.Entity.Property** first = (Engine.Entity.Property**)(*(int*)((nint)list + 4));
         *(int*)result = 0;
         // The first pointer must not be above the last pointer. An empty or null list gives begin
@@ -631,7 +631,7 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe std.PropertyIterator* PropertyEnd(std.EntityPayload* list, std.PropertyIterator* result) {
+    internal static unsafe std.PropertyIterator* PropertyEnd(std.PropertyVector* list, std.PropertyIterator* result) {
         Engine.Entity.Property** last = (Engine.Entity.Property**)(*(int*)((nint)list + 8));
         *(int*)result = 0;
         // The first pointer must not be above the last pointer. The iterator sits one past the
@@ -648,7 +648,7 @@ internal partial class Module1 {
     /// Writes the same pointer value into _Count consecutive slots. Returns _Ptr + _Count * 4; for
     /// example, 3 slots returns _Ptr + 12. Zero count writes nothing and returns _Ptr.
     /// </summary>
-    internal static unsafe Engine.Entity.Property** FillProperties(std.EntityPayload* list, Engine.Entity.Property** _Ptr, uint _Count, Engine.Entity.Property** _Val) {
+    internal static unsafe Engine.Entity.Property** FillProperties(std.PropertyVector* list, Engine.Entity.Property** _Ptr, uint _Count, Engine.Entity.Property** _Val) {
         Engine.Entity.Property** result;
         uint i = _Count;
         result = _Ptr;
@@ -714,7 +714,7 @@ internal partial class Module1 {
     /// <summary>
     /// Same as CopyPropertyRange. The list argument is not used for the copy.
     /// </summary>
-    internal static unsafe Engine.Entity.Property** CopyPropertyRangeTo(std.EntityPayload* list, Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Ptr) {
+    internal static unsafe Engine.Entity.Property** CopyPropertyRangeTo(std.PropertyVector* list, Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Ptr) {
         int bytes;
         uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
         bytes = (int)count * 4;
@@ -843,7 +843,7 @@ internal partial class Module1 {
     /// The head pointer at offset 4 comes from BuildEntityHeadNode and the size at offset 8 starts
     /// at 0.
     /// </summary>
-    internal static unsafe std.EntityContainerTraits* InitEntityNodeList(std.EntityContainerTraits* list) {
+    internal static unsafe std.EntityNodeList* InitEntityNodeList(std.EntityNodeList* list) {
         *(int*)((nint)list + 4) = (int)BuildEntityHeadNode(list);
         *(int*)((nint)list + 8) = 0;
         return list;
@@ -852,7 +852,7 @@ internal partial class Module1 {
     /// <summary>
     /// The iterator points at the head node stored at offset 4, owned by this list.
     /// </summary>
-    internal static unsafe std.EntityContainerTraits.EntityNodeIterator* MakeEntityNodeIterator(std.EntityContainerTraits* list, std.EntityContainerTraits.EntityNodeIterator* iterator) {
+    internal static unsafe std.EntityNodeList.EntityNodeIterator* MakeEntityNodeIterator(std.EntityNodeList* list, std.EntityNodeList.EntityNodeIterator* iterator) {
         *(int*)((nint)iterator + 4) = *(int*)((nint)list + 4);
         *(int*)iterator = (int)list;
         return iterator;
@@ -877,7 +877,7 @@ internal partial class Module1 {
         return (Engine.Entity.Entity**)((int)(_Pos * 4u) + *(int*)((nint)list + 4));
     }
 
-    internal static unsafe std.EntityContainerTraits.EntityNodeIterator* ResetEntityNodeIterator(std.EntityContainerTraits.EntityNodeIterator* iterator) {
+    internal static unsafe std.EntityNodeList.EntityNodeIterator* ResetEntityNodeIterator(std.EntityNodeList.EntityNodeIterator* iterator) {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = 0;
         return iterator;
@@ -994,7 +994,7 @@ internal partial class Module1 {
     /// <summary>
     /// Same order as CreateNodeListIterator: the owner is written only after _Plist is checked.
     /// </summary>
-    internal static unsafe std.EntityContainerTraits.EntityNodeIterator* InitEntityNodeIterator(std.EntityContainerTraits.EntityNodeIterator* iterator, std.EntityList2._Node* _Pnode, std.EntityContainerTraits* _Plist) {
+    internal static unsafe std.EntityNodeList.EntityNodeIterator* InitEntityNodeIterator(std.EntityNodeList.EntityNodeIterator* iterator, std.EntityListStorage._Node* _Pnode, std.EntityNodeList* _Plist) {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = (int)_Pnode;
         if (_Plist == null) {
@@ -1004,15 +1004,15 @@ internal partial class Module1 {
         return iterator;
     }
 
-    internal static unsafe std.EntityList2._Node* IteratorNodeOf(std.EntityContainerTraits.EntityNodeIteratorBase* iterator) {
-        return (std.EntityList2._Node*)(*(int*)((nint)iterator + 4));
+    internal static unsafe std.EntityListStorage._Node* IteratorNodeOf(std.EntityNodeList.EntityNodeIteratorBase* iterator) {
+        return (std.EntityListStorage._Node*)(*(int*)((nint)iterator + 4));
     }
 
     internal static unsafe std.EntityPtrAllocator* BindEntityPtrAllocator(std.EntityPtrAllocator* pair, std.EntityAllocator* _Al) {
         return pair;
     }
 
-    internal static unsafe void AssignEntityNodePointer(std.EntityListAllocator* allocator, std.EntityList2._Node** _Ptr, std.EntityList2._Node** _Val) {
+    internal static unsafe void AssignEntityNodePointer(std.EntityListAllocator* allocator, std.EntityListStorage._Node** _Ptr, std.EntityListStorage._Node** _Val) {
         if (_Ptr != null) {
             *(int*)_Ptr = *(int*)_Val;
         }

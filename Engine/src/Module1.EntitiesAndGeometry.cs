@@ -66,12 +66,12 @@ internal partial class Module1
         return (*(int*)((byte*)left + 4) - *(int*)((byte*)_Right + 4)) >> 2;
     }
 
-    internal static unsafe uint MaxTriangleCount(EntityContainerTraits* traits)
+    internal static unsafe uint MaxTriangleCount(EntityNodeList* traits)
     {
         return 214748364u;
     }
 
-    internal static unsafe EntityList2* GetEntityListAllocator(EntityList2* result, EntityAllocator* _Al)
+    internal static unsafe EntityListStorage* GetEntityListAllocator(EntityListStorage* result, EntityAllocator* _Al)
     {
         return result;
     }
@@ -88,7 +88,7 @@ internal partial class Module1
         try {
             if (_Ptr != null) {
                 *(int*)_Ptr = *(int*)_Val;
-                ResetPropertyList((EntityPayload*)((byte*)_Ptr + 4), (EntityPayload*)((byte*)_Val + 4));
+                ResetPropertyList((PropertyVector*)((byte*)_Ptr + 4), (PropertyVector*)((byte*)_Val + 4));
             }
             constructed = true;
         } finally {
@@ -161,7 +161,7 @@ internal partial class Module1
     /// <summary>
     /// A null destination is skipped, and nothing is written in that case.
     /// </summary>
-    internal static unsafe void AssignNodePointer(EntityList2._Node** _Ptr, EntityList2._Node** _Val)
+    internal static unsafe void AssignNodePointer(EntityListStorage._Node** _Ptr, EntityListStorage._Node** _Val)
     {
         if (_Ptr != null) {
             *(int*)_Ptr = *(int*)_Val;
@@ -226,7 +226,7 @@ internal partial class Module1
         try {
             if (_Ptr != null) {
                 *(int*)_Ptr = *(int*)_Val;
-                ResetPropertyList((EntityPayload*)((byte*)_Ptr + 4), (EntityPayload*)((byte*)_Val + 4));
+                ResetPropertyList((PropertyVector*)((byte*)_Ptr + 4), (PropertyVector*)((byte*)_Val + 4));
             }
             constructed = true;
         } finally {

@@ -31,15 +31,15 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Releases every entity of the list with its node; the head stays, linked to itself.
 	/// </summary>
-	internal static void ClearEntityList(EntityContainerTraits* list)
+	internal static void ClearEntityList(EntityNodeList* list)
 	{
-		EntityList2._Node* head = EntityManager.Head(list);
+		EntityListStorage._Node* head = EntityManager.Head(list);
 		if (head == null)
 			return;
-		EntityList2._Node* node = EntityManager.Next(head);
+		EntityListStorage._Node* node = EntityManager.Next(head);
 		while (node != head)
 		{
-			EntityList2._Node* next = EntityManager.Next(node);
+			EntityListStorage._Node* next = EntityManager.Next(node);
 			Entity.Release(GetNodeValue(node));
 			delete(node);
 			node = next;
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Copy-constructs list from right: an empty vector that then takes right's property pointers.
 	/// </summary>
-	internal static EntityPayload* ResetPropertyList(EntityPayload* list, EntityPayload* right)
+	internal static PropertyVector* ResetPropertyList(PropertyVector* list, PropertyVector* right)
 	{
 		return AssignPropertyList(ResetPropertyList(list), right);
 	}

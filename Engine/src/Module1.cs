@@ -217,9 +217,9 @@ internal partial class Module1
         return GetExceptionText((std.WhatString*)((nint)error + 12));
     }
 
-    internal static unsafe std.EntityContainerTraits* CastToVectorBase(Engine.Entity.EntityManager* manager)
+    internal static unsafe std.EntityNodeList* CastToVectorBase(Engine.Entity.EntityManager* manager)
     {
-        return (std.EntityContainerTraits*)manager;
+        return (std.EntityNodeList*)manager;
     }
 
     /// <summary>
@@ -243,7 +243,7 @@ internal partial class Module1
     internal static unsafe Engine.Entity.Entity* AssignEntity(Engine.Entity.Entity* left, Engine.Entity.Entity* right)
     {
         *(int*)left = *(int*)right;
-        AssignPropertyList((std.EntityPayload*)((nint)left + 4), (std.EntityPayload*)((nint)right + 4));
+        AssignPropertyList((std.PropertyVector*)((nint)left + 4), (std.PropertyVector*)((nint)right + 4));
         return left;
     }
 
@@ -253,7 +253,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearEntityVector(Engine.Entity.Entity* entity)
     {
-        std.EntityPayload* vector = (std.EntityPayload*)((nint)entity + 4);
+        std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
         uint local = (uint)(*(int*)((nint)vector + 4));
         if (local != 0u)
         {
@@ -264,7 +264,7 @@ internal partial class Module1
         *(int*)((nint)vector + 12) = 0;
     }
 
-    internal static unsafe void ReleaseVectorStorage(std.EntityPayload* vector)
+    internal static unsafe void ReleaseVectorStorage(std.PropertyVector* vector)
     {
         uint local = (uint)(*(int*)((nint)vector + 4));
         if (local != 0u)
@@ -280,7 +280,7 @@ internal partial class Module1
     /// Clears the nodes first and then frees the head node at +4. The head pointer is not checked
     /// for zero before it is deleted.
     /// </summary>
-    internal static unsafe void ReleaseListStorage(std.EntityContainerTraits* list)
+    internal static unsafe void ReleaseListStorage(std.EntityNodeList* list)
     {
         ClearEntityList(list);
         delete((void*)(*(int*)((nint)list + 4)));
@@ -291,7 +291,7 @@ internal partial class Module1
     /// An iterator holds its owning container at +0 and its node at +4; this one starts at the head
     /// node.
     /// </summary>
-    internal static unsafe std.EntityContainerTraits.EntityNodeIteratorBase* CreateListIterator(std.EntityContainerTraits* list, std.EntityContainerTraits.EntityNodeIteratorBase* _Right)
+    internal static unsafe std.EntityNodeList.EntityNodeIteratorBase* CreateListIterator(std.EntityNodeList* list, std.EntityNodeList.EntityNodeIteratorBase* _Right)
     {
         *(int*)((nint)_Right + 4) = *(int*)((nint)list + 4);
         *(int*)_Right = (int)list;
@@ -315,7 +315,7 @@ internal partial class Module1
     /// Both iterators must belong to the same container, which is checked first.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorEquals(std.EntityContainerTraits.EntityNodeIteratorBase* _Left, std.EntityContainerTraits.EntityNodeIteratorBase* _Right)
+    internal static unsafe bool IteratorEquals(std.EntityNodeList.EntityNodeIteratorBase* _Left, std.EntityNodeList.EntityNodeIteratorBase* _Right)
     {
         uint frec = (uint)(*(int*)_Left);
         if (frec == 0u || (int)frec != *(int*)_Right)
@@ -329,7 +329,7 @@ internal partial class Module1
     /// Records the owner only after the first &lt;= last check passes, so a failed check leaves a
     /// null owner.
     /// </summary>
-    internal static unsafe std.PropertyIteratorBase* MakeVectorBeginIterator(std.EntityPayload* vector, std.PropertyIteratorBase* _It)
+    internal static unsafe std.PropertyIteratorBase* MakeVectorBeginIterator(std.PropertyVector* vector, std.PropertyIteratorBase* _It)
     {
         Engine.Entity.Property** frec = (Engine.Entity.Property**)(*(int*)((nint)vector + 4));
         *(int*)_It = 0;
@@ -342,7 +342,7 @@ internal partial class Module1
         return _It;
     }
 
-    internal static unsafe std.PropertyIteratorBase* MakeVectorEndIterator(std.EntityPayload* vector, std.PropertyIteratorBase* _It)
+    internal static unsafe std.PropertyIteratorBase* MakeVectorEndIterator(std.PropertyVector* vector, std.PropertyIteratorBase* _It)
     {
         Engine.Entity.Property** frec = (Engine.Entity.Property**)(*(int*)((nint)vector + 8));
         *(int*)_It = 0;
@@ -359,7 +359,7 @@ internal partial class Module1
     /// Each element is a 4-byte pointer, so the byte span is shifted right by 2; for example, a
     /// 40-byte span gives 10 elements. An unallocated vector gives 0.
     /// </summary>
-    internal static unsafe uint GetVectorSize(std.EntityPayload* vector)
+    internal static unsafe uint GetVectorSize(std.PropertyVector* vector)
     {
         uint frec = (uint)(*(int*)((nint)vector + 4));
         int num;
@@ -379,7 +379,7 @@ internal partial class Module1
     /// owns no buffer. It returns false and leaves the vector empty for a capacity of 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ReserveVector(std.EntityPayload* vector, uint _Capacity)
+    internal static unsafe bool ReserveVector(std.PropertyVector* vector, uint _Capacity)
     {
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -401,7 +401,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void FreeVectorStorage(std.EntityPayload* vector)
+    internal static unsafe void FreeVectorStorage(std.PropertyVector* vector)
     {
         uint local = (uint)(*(int*)((nint)vector + 4));
         if (local != 0u)
@@ -424,18 +424,18 @@ internal partial class Module1
         return left;
     }
 
-    internal static unsafe std.EntityList2._Node** GetNodeLinkPointer(std.EntityList2._Node* _Pnode)
+    internal static unsafe std.EntityListStorage._Node** GetNodeLinkPointer(std.EntityListStorage._Node* _Pnode)
     {
-        return (std.EntityList2._Node**)_Pnode;
+        return (std.EntityListStorage._Node**)_Pnode;
     }
 
-    internal static unsafe Engine.Entity.Entity* GetNodeValue(std.EntityList2._Node* _Pnode)
+    internal static unsafe Engine.Entity.Entity* GetNodeValue(std.EntityListStorage._Node* _Pnode)
     {
         // The node value starts 8 bytes in, after the two 4-byte links at +0 and +4.
         return (Engine.Entity.Entity*)((nint)_Pnode + 8);
     }
 
-    internal static unsafe void ReleaseListNodes(std.EntityContainerTraits* list)
+    internal static unsafe void ReleaseListNodes(std.EntityNodeList* list)
     {
         ClearEntityList(list);
         delete((void*)(*(int*)((nint)list + 4)));
@@ -458,7 +458,7 @@ internal partial class Module1
     /// The owner must not be null; the node is stored before the check, and the owner is set only
     /// after it.
     /// </summary>
-    internal static unsafe std.EntityContainerTraits.EntityNodeIteratorBase* InitListIterator(std.EntityContainerTraits.EntityNodeIteratorBase* iterator, std.EntityList2._Node* _Pnode, std.EntityContainerTraits* _Plist)
+    internal static unsafe std.EntityNodeList.EntityNodeIteratorBase* InitListIterator(std.EntityNodeList.EntityNodeIteratorBase* iterator, std.EntityListStorage._Node* _Pnode, std.EntityNodeList* _Plist)
     {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = (int)_Pnode;
@@ -475,7 +475,7 @@ internal partial class Module1
     /// the result is the opposite.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorsEqual(std.EntityContainerTraits.EntityNodeIteratorBase* _Left, std.EntityContainerTraits.EntityNodeIteratorBase* _Right)
+    internal static unsafe bool IteratorsEqual(std.EntityNodeList.EntityNodeIteratorBase* _Left, std.EntityNodeList.EntityNodeIteratorBase* _Right)
     {
         uint frec = (uint)(*(int*)_Left);
         if (frec == 0u || (int)frec != *(int*)_Right)
@@ -491,12 +491,12 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe uint GetMaxVectorSize(std.EntityPayload* vector)
+    internal static unsafe uint GetMaxVectorSize(std.PropertyVector* vector)
     {
         return 1073741823u;
     }
 
-    internal static unsafe void DestroyPropertyPointerRange(std.EntityPayload* vector, Engine.Entity.Property** _First, Engine.Entity.Property** _Last)
+    internal static unsafe void DestroyPropertyPointerRange(std.PropertyVector* vector, Engine.Entity.Property** _First, Engine.Entity.Property** _Last)
     {
     }
 
@@ -505,17 +505,17 @@ internal partial class Module1
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.EntityList2._Node** GetNodeNextLink(std.EntityList2._Node* _Pnode)
+    internal static unsafe std.EntityListStorage._Node** GetNodeNextLink(std.EntityListStorage._Node* _Pnode)
     {
-        return (std.EntityList2._Node**)((nint)_Pnode + 4);
+        return (std.EntityListStorage._Node**)((nint)_Pnode + 4);
     }
 
-    internal static unsafe void DeallocateNode(std.EntityListNodeAllocator* allocator, std.EntityList2._Node* _Ptr, uint count)
+    internal static unsafe void DeallocateNode(std.EntityListNodeAllocator* allocator, std.EntityListStorage._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void DestroyNodePointer(std.EntityListAllocator* allocator, std.EntityList2._Node** _Ptr)
+    internal static unsafe void DestroyNodePointer(std.EntityListAllocator* allocator, std.EntityListStorage._Node** _Ptr)
     {
     }
 
@@ -555,10 +555,10 @@ internal partial class Module1
         return 1073741823u;
     }
 
-    internal static unsafe void ReleaseNodeEntity(std.EntityListNodeAllocator* allocator, std.EntityList2._Node* _Ptr)
+    internal static unsafe void ReleaseNodeEntity(std.EntityListNodeAllocator* allocator, std.EntityListStorage._Node* _Ptr)
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)_Ptr + 8);
-        std.EntityPayload* vector = (std.EntityPayload*)((nint)entity + 4);
+        std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
         uint local = (uint)(*(int*)((nint)vector + 4));
         if (local != 0u)
         {
@@ -573,7 +573,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DestroyNodeRange(std.EntityList2._Node** _Ptr)
+    internal static unsafe void DestroyNodeRange(std.EntityListStorage._Node** _Ptr)
     {
     }
 
@@ -581,10 +581,10 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ReleaseNodeVector(std.EntityList2._Node* _Ptr)
+    internal static unsafe void ReleaseNodeVector(std.EntityListStorage._Node* _Ptr)
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)_Ptr + 8);
-        std.EntityPayload* vector = (std.EntityPayload*)((nint)entity + 4);
+        std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
         uint local = (uint)(*(int*)((nint)vector + 4));
         if (local != 0u)
         {
@@ -595,7 +595,7 @@ internal partial class Module1
         *(int*)((nint)vector + 12) = 0;
     }
 
-    internal static unsafe void* DestroyNodeObject(std.EntityList2._Node* node, uint __flags)
+    internal static unsafe void* DestroyNodeObject(std.EntityListStorage._Node* node, uint __flags)
     {
         ReleaseNodeStorage(node);
         if ((__flags & 1u) != 0u)
@@ -605,10 +605,10 @@ internal partial class Module1
         return (void*)node;
     }
 
-    internal static unsafe void ReleaseNodeStorage(std.EntityList2._Node* node)
+    internal static unsafe void ReleaseNodeStorage(std.EntityListStorage._Node* node)
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)node + 8);
-        std.EntityPayload* vector = (std.EntityPayload*)((nint)entity + 4);
+        std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
         uint frec = (uint)(*(int*)((nint)vector + 4));
         if (frec != 0u)
         {
@@ -857,7 +857,7 @@ internal partial class Module1
     /// Rejects a null vector or an index at or past the size, so the index must be below the
     /// element count.
     /// </summary>
-    internal static unsafe Engine.Entity.Property** GetVectorElementAt(std.EntityPayload* vector, uint _Pos)
+    internal static unsafe Engine.Entity.Property** GetVectorElementAt(std.PropertyVector* vector, uint _Pos)
     {
         uint frec = (uint)(*(int*)((nint)vector + 4));
         if (frec == 0u || _Pos >= (uint)(*(int*)((nint)vector + 8) - (int)frec >> 2))
@@ -1118,7 +1118,7 @@ internal partial class Module1
         return (Engine.Properties.Rk4Integrator.Rk4Data*)((int)(_Pos * 144u) + *(int*)((nint)vector + 4));
     }
 
-    internal static unsafe std.EntityContainerTraits.EntityNodeIteratorBase* InitEmptyIterator(std.EntityContainerTraits.EntityNodeIteratorBase* iterator)
+    internal static unsafe std.EntityNodeList.EntityNodeIteratorBase* InitEmptyIterator(std.EntityNodeList.EntityNodeIteratorBase* iterator)
     {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = 0;

@@ -46,8 +46,8 @@ namespace Engine
 		public static System.Collections.Generic.List<CLREntityParser> GetEntityList()
 		{
 			System.Collections.Generic.List<CLREntityParser> entities = new System.Collections.Generic.List<CLREntityParser>();
-			std.EntityList2._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
-			for (std.EntityList2._Node* node = head == null ? null : EntityManager.Next(head); node != head; node = EntityManager.Next(node))
+			std.EntityListStorage._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
+			for (std.EntityListStorage._Node* node = head == null ? null : EntityManager.Next(head); node != head; node = EntityManager.Next(node))
 				entities.Add(new CLREntityParser(Module1.GetNodeValue(node)));
 			return entities;
 		}

@@ -11,7 +11,7 @@ namespace Engine.Entity
 	public unsafe struct Entity
 	{
 		public uint _id;
-		public std.EntityPayload _properties;
+		public std.PropertyVector _properties;
 		public std.NativeString _name;
 
 		/// <summary>
@@ -21,7 +21,7 @@ namespace Engine.Entity
 		{
 			Property* property = (Property*)Factory.Create<T>();
 			property->_type = type;
-			std.EntityPayload* vector = &entity->_properties;
+			std.PropertyVector* vector = &entity->_properties;
 			int first = *(int*)((nint)vector + 4);
 			int last = *(int*)((nint)vector + 8);
 			// A full vector moves to storage twice its size.
@@ -43,7 +43,7 @@ namespace Engine.Entity
 		/// <summary>The entity's first property of the given type, or null.</summary>
 		public static Property* GetProperty(Entity* entity, ManagedProperties type)
 		{
-			std.EntityPayload* vector = &entity->_properties;
+			std.PropertyVector* vector = &entity->_properties;
 			for (uint i = 0u; i < Module1.GetVectorSize(vector); i++)
 			{
 				Property* property = (Property*)*(int*)Module1.PropertyAt(vector, i);
@@ -56,7 +56,7 @@ namespace Engine.Entity
 		/// <summary>Releases the entity's properties, their vector and its name.</summary>
 		public static void Release(Entity* entity)
 		{
-			std.EntityPayload* vector = &entity->_properties;
+			std.PropertyVector* vector = &entity->_properties;
 			for (uint i = 0u; i < Module1.GetVectorSize(vector); i++)
 				Property.Release((Property*)*(int*)Module1.PropertyAt(vector, i));
 			Module1.ClearEntityVector(entity);
@@ -86,9 +86,9 @@ namespace Engine.Entity
 					PhysicsMesh* mesh = (PhysicsMesh*)property;
 					for (uint i = 0u; i < Module1.GetPhysicsVertexCount(&mesh->_vertices); i++)
 						Module1.DestroyVertexBuffer(Module1.GetPhysicsVertexAt(&mesh->_vertices, i));
-					Module1.ReleaseVectorStorage((std.EntityPayload*)&mesh->_vertices);
-					Module1.ReleaseVectorStorage((std.EntityPayload*)&mesh->_triangles);
-					Module1.ReleaseVectorStorage((std.EntityPayload*)&mesh->_springs);
+					Module1.ReleaseVectorStorage((std.PropertyVector*)&mesh->_vertices);
+					Module1.ReleaseVectorStorage((std.PropertyVector*)&mesh->_triangles);
+					Module1.ReleaseVectorStorage((std.PropertyVector*)&mesh->_springs);
 					Module1.FreeVector3Buffer(&mesh->_forces);
 					break;
 			}

@@ -8,15 +8,15 @@ namespace Engine.Entity
 	/// </summary>
 	public unsafe struct EntityManager
 	{
-		public std.EntityContainerTraits _entities;
+		public std.EntityNodeList _entities;
 		public uint _lastID;
 
 		public static Entity* AddEntity(EntityManager* manager)
 		{
-			std.EntityContainerTraits* list = Module1.CastToVectorBase(manager);
+			std.EntityNodeList* list = Module1.CastToVectorBase(manager);
 			if (Head(list) == null)
 				Module1.InitEntityNodeList(list);
-			std.EntityList2._Node* node = (std.EntityList2._Node*)Factory.Allocate(8u + (uint)sizeof(Entity));
+			std.EntityListStorage._Node* node = (std.EntityListStorage._Node*)Factory.Allocate(8u + (uint)sizeof(Entity));
 			Module1.LinkNodeBefore(Head(list), node);
 			*(int*)((nint)list + 8) += 1;
 			Entity* entity = Module1.GetNodeValue(node);
@@ -27,14 +27,14 @@ namespace Engine.Entity
 		/// <summary>The entity with the given id, or null.</summary>
 		public static Entity* GetEntity(EntityManager* manager, uint id)
 		{
-			std.EntityList2._Node* node = Find(manager, id);
+			std.EntityListStorage._Node* node = Find(manager, id);
 			return node == null ? null : Module1.GetNodeValue(node);
 		}
 
 		/// <summary>Takes the entity out of the list and releases it; an unknown id does nothing.</summary>
 		public static void RemoveEntity(EntityManager* manager, uint id)
 		{
-			std.EntityList2._Node* node = Find(manager, id);
+			std.EntityListStorage._Node* node = Find(manager, id);
 			if (node == null)
 				return;
 			Module1.UnlinkNode(node);
@@ -50,29 +50,29 @@ namespace Engine.Entity
 		}
 
 		/// <summary>The head node of the list; null until the first entity is added.</summary>
-		internal static std.EntityList2._Node* Head(std.EntityContainerTraits* list)
+		internal static std.EntityListStorage._Node* Head(std.EntityNodeList* list)
 		{
-			return (std.EntityList2._Node*)*(int*)((nint)list + 4);
+			return (std.EntityListStorage._Node*)*(int*)((nint)list + 4);
 		}
 
 		/// <summary>The head node of the manager's list; null with no manager or no list yet.</summary>
-		internal static std.EntityList2._Node* Head(EntityManager* manager)
+		internal static std.EntityListStorage._Node* Head(EntityManager* manager)
 		{
 			return manager == null ? null : Head(Module1.CastToVectorBase(manager));
 		}
 
 		/// <summary>The node after node (its link at +0); after the last comes the head.</summary>
-		internal static std.EntityList2._Node* Next(std.EntityList2._Node* node)
+		internal static std.EntityListStorage._Node* Next(std.EntityListStorage._Node* node)
 		{
-			return (std.EntityList2._Node*)*(int*)node;
+			return (std.EntityListStorage._Node*)*(int*)node;
 		}
 
-		private static std.EntityList2._Node* Find(EntityManager* manager, uint id)
+		private static std.EntityListStorage._Node* Find(EntityManager* manager, uint id)
 		{
-			std.EntityList2._Node* head = Head(manager);
+			std.EntityListStorage._Node* head = Head(manager);
 			if (head == null)
 				return null;
-			for (std.EntityList2._Node* node = Next(head); node != head; node = Next(node))
+			for (std.EntityListStorage._Node* node = Next(head); node != head; node = Next(node))
 			{
 				if (Module1.EntityId(Module1.GetNodeValue(node)) == id)
 					return node;

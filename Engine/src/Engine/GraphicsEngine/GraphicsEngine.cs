@@ -46,8 +46,8 @@ namespace Engine.GraphicsEngine
 				SetTransform(engine, D3DTRANSFORMSTATETYPE.D3DTS_VIEW, ViewMatrix(matrix, lens));
 				SetTransform(engine, D3DTRANSFORMSTATETYPE.D3DTS_PROJECTION, ProjectionMatrix(matrix, lens));
 			}
-			std.EntityList2._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
-			for (std.EntityList2._Node* node = head == null ? null : EntityManager.Next(head); node != head; node = EntityManager.Next(node))
+			std.EntityListStorage._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
+			for (std.EntityListStorage._Node* node = head == null ? null : EntityManager.Next(head); node != head; node = EntityManager.Next(node))
 			{
 				Entity.Entity* entity = Module1.GetNodeValue(node);
 				Properties.Geometry* geometry = (Properties.Geometry*)Entity.Entity.GetProperty(entity, Properties.Geometry.TypeID);

@@ -53,10 +53,10 @@ namespace Engine.PhysicsEngine
 			float dt = t / 1000f;
 			float damping = System.Math.Max(0f, 1f - engine->_RESISTANCE * t);
 			engine->_steps++;
-			std.EntityList2._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
+			std.EntityListStorage._Node* head = EntityManager.Head(Module1.ENTITY_MANAGER);
 			if (head != null)
 			{
-				for (std.EntityList2._Node* node = EntityManager.Next(head); node != head; node = EntityManager.Next(node))
+				for (std.EntityListStorage._Node* node = EntityManager.Next(head); node != head; node = EntityManager.Next(node))
 				{
 					Entity.Entity* entity = Module1.GetNodeValue(node);
 					PhysicsProperty* body = (PhysicsProperty*)Entity.Entity.GetProperty(entity, PhysicsProperty.TypeID);
@@ -213,17 +213,17 @@ namespace Engine.PhysicsEngine
 		/// each to HandleCollisionEnter when it starts, HandleCollisionStay while it lasts and
 		/// HandleCollisionExit when it ends.
 		/// </summary>
-		private static void UpdateCollisionPairs(PhysicsEngine* engine, std.EntityList2._Node* head)
+		private static void UpdateCollisionPairs(PhysicsEngine* engine, std.EntityListStorage._Node* head)
 		{
 			int pairs = *(int*)((nint)(&engine->_entities) + 4);
-			for (std.EntityList2._Node* a = head == null ? null : EntityManager.Next(head); a != head; a = EntityManager.Next(a))
+			for (std.EntityListStorage._Node* a = head == null ? null : EntityManager.Next(head); a != head; a = EntityManager.Next(a))
 			{
 				Entity.Entity* first = Module1.GetNodeValue(a);
 				PhysicsProperty* firstBody = (PhysicsProperty*)Entity.Entity.GetProperty(first, PhysicsProperty.TypeID);
 				Position3D* firstPosition = (Position3D*)Entity.Entity.GetProperty(first, Position3D.TypeID);
 				if (firstBody == null || firstPosition == null)
 					continue;
-				for (std.EntityList2._Node* b = EntityManager.Next(a); b != head; b = EntityManager.Next(b))
+				for (std.EntityListStorage._Node* b = EntityManager.Next(a); b != head; b = EntityManager.Next(b))
 				{
 					Entity.Entity* second = Module1.GetNodeValue(b);
 					PhysicsProperty* secondBody = (PhysicsProperty*)Entity.Entity.GetProperty(second, PhysicsProperty.TypeID);
