@@ -768,38 +768,38 @@ internal partial class Module1
         DestroyNodeList(list);
     }
 
-    internal static unsafe std.NodeListStorage._Node** GetFaNodeLinkPointer(std.NodeListStorage._Node* _Pnode)
+    internal static unsafe std.NodeListStorage._Node** GetPairNodeLinkPointer(std.NodeListStorage._Node* _Pnode)
     {
         return (std.NodeListStorage._Node**)_Pnode;
     }
 
-    internal static unsafe std.NodeListStorage._Node** GetFaNodeNextLink(std.NodeListStorage._Node* _Pnode)
+    internal static unsafe std.NodeListStorage._Node** GetPairNodeNextLink(std.NodeListStorage._Node* _Pnode)
     {
         return (std.NodeListStorage._Node**)((nint)_Pnode + 4);
     }
 
-    internal static unsafe void DeallocateFaNode(std.TagAllocatorBase* allocator, std.NodeListStorage._Node* _Ptr, uint count)
+    internal static unsafe void DeallocatePairNode(std.TagAllocatorBase* allocator, std.NodeListStorage._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void DestroyFaNodePointer(std.NodeListAllocator* allocator, std.NodeListStorage._Node** _Ptr)
+    internal static unsafe void DestroyPairNodePointer(std.NodeListAllocator* allocator, std.NodeListStorage._Node** _Ptr)
     {
     }
 
-    internal static unsafe void DestroyFaNode(std.TagAllocatorBase* allocator, std.NodeListStorage._Node* _Ptr)
+    internal static unsafe void DestroyPairNode(std.TagAllocatorBase* allocator, std.NodeListStorage._Node* _Ptr)
     {
     }
 
-    internal static unsafe void DestroyFaNodeRange(std.NodeListStorage._Node** _Ptr)
+    internal static unsafe void DestroyPairNodeRange(std.NodeListStorage._Node** _Ptr)
     {
     }
 
-    internal static unsafe void ReleaseFaNode(std.NodeListStorage._Node* _Ptr)
+    internal static unsafe void ReleasePairNode(std.NodeListStorage._Node* _Ptr)
     {
     }
 
-    internal static unsafe float* GetMeshScalarAt60(Engine.Properties.PhysicsMesh* mesh)
+    internal static unsafe float* GetMeshSpringConstant(Engine.Properties.PhysicsMesh* mesh)
     {
         return (float*)((nint)mesh + 60);
     }
@@ -1136,7 +1136,7 @@ internal partial class Module1
     /// Returns true when the positions differ, like IteratorEquals.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool CompareFdIterators(std.NodeList.NodeListConstIterator* _Left, std.NodeList.NodeListConstIterator* _Right)
+    internal static unsafe bool ComparePairIterators(std.NodeList.NodeListConstIterator* _Left, std.NodeList.NodeListConstIterator* _Right)
     {
         uint num = (uint)(*(int*)_Left);
         if (num == 0u || (int)num != *(int*)_Right)

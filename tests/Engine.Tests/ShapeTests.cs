@@ -50,7 +50,7 @@ namespace Engine.Tests
 				Assert.Equal(Module1.Vector3Length(Module1.Vector3Subtract(&d, &a, &b)), spring->_rest, 5);
 			}
 			Assert.Equal(1f, Support.Get<PhysicsProperty>(id, PhysicsProperty.TypeID)->_radius, 5);
-			Assert.Equal(50f, *Module1.GetMeshScalarAt60(mesh));
+			Assert.Equal(50f, *Module1.GetMeshSpringConstant(mesh));
 		}
 
 		[Fact]

@@ -184,7 +184,7 @@ namespace Engine
 			uint vertices = Module1.GetVertexCount(&geometry->_vertices);
 			uint triangles = Module1.GetTriangleCount(&geometry->_triangles);
 			mesh->_vertexMass = mass / vertices;
-			*Module1.GetMeshScalarAt60(mesh) = k;
+			*Module1.GetMeshSpringConstant(mesh) = k;
 			mesh->_n = n;
 			mesh->_R = R;
 			mesh->_T = T;

@@ -89,13 +89,13 @@ namespace Engine.Entity
 			get
 			{
 				PhysicsMesh* mesh = (PhysicsMesh*)Get(PhysicsMesh.TypeID);
-				return mesh == null ? 0f : *Module1.GetMeshScalarAt60(mesh);
+				return mesh == null ? 0f : *Module1.GetMeshSpringConstant(mesh);
 			}
 			set
 			{
 				PhysicsMesh* mesh = (PhysicsMesh*)Get(PhysicsMesh.TypeID);
 				if (mesh != null)
-					*Module1.GetMeshScalarAt60(mesh) = value;
+					*Module1.GetMeshSpringConstant(mesh) = value;
 			}
 		}
 
