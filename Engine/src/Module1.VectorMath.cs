@@ -52,7 +52,7 @@ partial class Module1
     internal static unsafe Vector4* AllocPoint4(Vector4* a, float x, float y, float z)
     {
         Vector4* ptr = (Vector4*)(@new(16u));
-        bool flag = false;
+        bool completed = false;
         Vector4* result;
         try
         {
@@ -63,19 +63,19 @@ partial class Module1
                 *(float*)((int)ptr + 8) = z;
                 *(float*)((int)ptr + 12) = 1f;
                 result = ptr;
-                flag = true;
+                completed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                completed = true;
             }
         }
         finally
         {
-            // flag is set on both normal paths, so this delete runs only if an exception escapes
+            // completed is set on both normal paths, so this delete runs only if an exception escapes
             // before the pointer is handed back.
-            if (!flag)
+            if (!completed)
             {
                 delete(ptr);
             }
@@ -89,7 +89,7 @@ partial class Module1
     internal static unsafe Vector4* AllocVector4(Vector4* a, float x, float y, float z)
     {
         Vector4* ptr = (Vector4*)(@new(16u));
-        bool flag = false;
+        bool completed = false;
         Vector4* result;
         try
         {
@@ -100,17 +100,17 @@ partial class Module1
                 *(float*)((int)ptr + 8) = z;
                 *(float*)((int)ptr + 12) = 0f;
                 result = ptr;
-                flag = true;
+                completed = true;
             }
             else
             {
                 result = null;
-                flag = true;
+                completed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!completed)
             {
                 delete(ptr);
             }

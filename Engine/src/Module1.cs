@@ -8,7 +8,7 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     internal static unsafe void InvokeGuarded(CrtImplementationDetails.LanguageSupport* language)
     {
-        bool flag = false;
+        bool countRaised = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -26,7 +26,7 @@ internal partial class Module1
                 // The count is raised before initialization runs, so cleanup must run only when
                 // this step happened, which the flag records.
                 System.Threading.Interlocked.Increment(ref initializedCount);
-                flag = true;
+                countRaised = true;
             }
             InitializeLanguageSupport(language);
         }
@@ -34,7 +34,7 @@ internal partial class Module1
         {
             // Cleanup runs only when the counter was already raised; otherwise there is nothing to
             // undo.
-            if (flag)
+            if (countRaised)
             {
                 CleanupLanguageSupport(language, dst);
             }
@@ -42,7 +42,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (countRaised)
             {
                 CleanupLanguageSupport(language, null);
             }
@@ -68,8 +68,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe GCStringRoot* AllocHandle(GCStringRoot* root)
     {
-        System.IntPtr num = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
-        *(int*)root = num.ToInt32();
+        System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        *(int*)root = handle.ToInt32();
         return root;
     }
 
@@ -78,8 +78,8 @@ internal partial class Module1
     {
         // Rebuilds the handle from the stored 32-bit value; the root must hold a handle from
         // AllocHandle, and it is zeroed after freeing so a stale value is not reused.
-        System.IntPtr num = new System.IntPtr(*(int*)root);
-        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)num;
+        System.IntPtr handle = new System.IntPtr(*(int*)root);
+        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)handle;
         target.Free();
         *(int*)root = 0;
     }
@@ -91,8 +91,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe GCStringRoot* SetHandleTarget(GCStringRoot* root, string t)
     {
-        System.IntPtr num = new System.IntPtr(*(int*)root);
-        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)num;
+        System.IntPtr handle = new System.IntPtr(*(int*)root);
+        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)handle;
         target.Target = (object)t;
         return root;
     }
@@ -102,8 +102,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string GetHandleTarget(GCStringRoot* root)
     {
-        System.IntPtr num = new System.IntPtr(*(int*)root);
-        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)num;
+        System.IntPtr handle = new System.IntPtr(*(int*)root);
+        System.Runtime.InteropServices.GCHandle target = (System.Runtime.InteropServices.GCHandle)handle;
         return (string)target.Target;
     }
 
@@ -135,10 +135,10 @@ internal partial class Module1
         {
             // 128 bytes hold 32 entries of 4 bytes each, which matches the list size set below;
             // both values must change together.
-            System.IntPtr intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             // The list start is stored encoded, so it has to be decoded before use; begin equal to
             // end means the list is empty.
-            onExitBegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            onExitBegin = (delegate*<void>*)_encode_pointer(block.ToPointer());
             onExitEnd = onExitBegin;
             onExitListSize = 32u;
             result = 1;
@@ -156,8 +156,8 @@ internal partial class Module1
         bool expected = true;
         if (EnsureInitialized() == expected)
         {
-            System.IntPtr intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(block.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }
@@ -178,10 +178,10 @@ internal partial class Module1
     internal static unsafe System.ValueType GetObjectSlot(CrtImplementationDetails.GCObjectRoot* slot)
     {
         // Zero means no handle is stored, and null is returned in that case.
-        uint num = (uint)(*(int*)slot);
-        if (num != 0u)
+        uint handle = (uint)(*(int*)slot);
+        if (handle != 0u)
         {
-            System.IntPtr ptr = new System.IntPtr(num);
+            System.IntPtr ptr = new System.IntPtr(handle);
             return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(ptr);
         }
         return null;
@@ -200,12 +200,12 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
     {
-        System.IntPtr intPtr;
+        System.IntPtr functionPointer;
         System.RuntimeMethodHandle runtimeMethodHandle;
         System.ModuleHandle moduleHandle = GetThisModuleHandle();
         runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
-        intPtr = runtimeMethodHandle.GetFunctionPointer();
-        return (delegate*<void*>)intPtr.ToPointer();
+        functionPointer = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
     }
 
     /// <summary>
@@ -254,10 +254,10 @@ internal partial class Module1
     internal static unsafe void ClearEntityVector(Engine.Entity.Entity* entity)
     {
         std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -266,10 +266,10 @@ internal partial class Module1
 
     internal static unsafe void ReleaseVectorStorage(std.PropertyVector* vector)
     {
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -300,10 +300,10 @@ internal partial class Module1
 
     internal static unsafe void ReleaseNodeBuffer(std.EntityList* list)
     {
-        uint local = (uint)(*(int*)((nint)list + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)list + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)list + 4) = 0;
         *(int*)((nint)list + 8) = 0;
@@ -317,8 +317,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IteratorEquals(std.EntityNodeList.EntityNodeIteratorBase* _Left, std.EntityNodeList.EntityNodeIteratorBase* _Right)
     {
-        uint frec = (uint)(*(int*)_Left);
-        if (frec == 0u || (int)frec != *(int*)_Right)
+        uint owner = (uint)(*(int*)_Left);
+        if (owner == 0u || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -331,27 +331,27 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.PropertyIteratorBase* MakeVectorBeginIterator(std.PropertyVector* vector, std.PropertyIteratorBase* _It)
     {
-        Engine.Entity.Property** frec = (Engine.Entity.Property**)(*(int*)((nint)vector + 4));
+        Engine.Entity.Property** first = (Engine.Entity.Property**)(*(int*)((nint)vector + 4));
         *(int*)_It = 0;
-        if ((uint)frec > (uint)(*(int*)((nint)vector + 8)))
+        if ((uint)first > (uint)(*(int*)((nint)vector + 8)))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)_It = (int)vector;
-        *(int*)((nint)_It + 4) = (int)frec;
+        *(int*)((nint)_It + 4) = (int)first;
         return _It;
     }
 
     internal static unsafe std.PropertyIteratorBase* MakeVectorEndIterator(std.PropertyVector* vector, std.PropertyIteratorBase* _It)
     {
-        Engine.Entity.Property** frec = (Engine.Entity.Property**)(*(int*)((nint)vector + 8));
+        Engine.Entity.Property** first = (Engine.Entity.Property**)(*(int*)((nint)vector + 8));
         *(int*)_It = 0;
-        if ((uint)(*(int*)((nint)vector + 4)) > (uint)frec)
+        if ((uint)(*(int*)((nint)vector + 4)) > (uint)first)
         {
             _invalid_parameter_noinfo();
         }
         *(int*)_It = (int)vector;
-        *(int*)((nint)_It + 4) = (int)frec;
+        *(int*)((nint)_It + 4) = (int)first;
         return _It;
     }
 
@@ -361,17 +361,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetVectorSize(std.PropertyVector* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)vector + 8) - (int)frec >> 2;
+            count = *(int*)((nint)vector + 8) - (int)first >> 2;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     /// <summary>
@@ -403,10 +403,10 @@ internal partial class Module1
 
     internal static unsafe void FreeVectorStorage(std.PropertyVector* vector)
     {
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -444,10 +444,10 @@ internal partial class Module1
 
     internal static unsafe void ReleaseEntityBuffer(std.EntityList* list)
     {
-        uint local = (uint)(*(int*)((nint)list + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)list + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)list + 4) = 0;
         *(int*)((nint)list + 8) = 0;
@@ -477,8 +477,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IteratorsEqual(std.EntityNodeList.EntityNodeIteratorBase* _Left, std.EntityNodeList.EntityNodeIteratorBase* _Right)
     {
-        uint frec = (uint)(*(int*)_Left);
-        if (frec == 0u || (int)frec != *(int*)_Right)
+        uint owner = (uint)(*(int*)_Left);
+        if (owner == 0u || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -559,10 +559,10 @@ internal partial class Module1
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)_Ptr + 8);
         std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -585,10 +585,10 @@ internal partial class Module1
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)_Ptr + 8);
         std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -609,10 +609,10 @@ internal partial class Module1
     {
         Engine.Entity.Entity* entity = (Engine.Entity.Entity*)((nint)node + 8);
         std.PropertyVector* vector = (std.PropertyVector*)((nint)entity + 4);
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec != 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first != 0u)
         {
-            delete((void*)frec);
+            delete((void*)first);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -653,12 +653,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Engine.Entity.Property** CopyPropertyRange(Engine.Entity.Property** _First, Engine.Entity.Property** _Last, Engine.Entity.Property** _Dest, std.PropertyBlockAllocator* allocator, std._Scalar_ptr_iterator_tag scalarTag, std._Range_checked_iterator_tag checkedTag)
     {
-        uint num = (uint)(int)(((nint)_Last - (nint)_First) >> 2);
-        int num2 = (int)num * 4;
-        nint result = num2 + (nint)_Dest;
-        if (num > 0u)
+        uint count = (uint)(int)(((nint)_Last - (nint)_First) >> 2);
+        int byteCount = (int)count * 4;
+        nint result = byteCount + (nint)_Dest;
+        if (count > 0u)
         {
-            memmove_s((void*)_Dest, (uint)num2, (void*)_First, (uint)num2);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
         return (Engine.Entity.Property**)result;
     }
@@ -704,17 +704,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetVertexCount(std.VertexBuffer* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 8) - (int)frec) / 56;
+            count = (*(int*)((nint)vector + 8) - (int)first) / 56;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static float cosf(float _X)
@@ -859,8 +859,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Engine.Entity.Property** GetVectorElementAt(std.PropertyVector* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)(*(int*)((nint)vector + 8) - (int)frec >> 2))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)(*(int*)((nint)vector + 8) - (int)first >> 2))
         {
             _invalid_parameter_noinfo();
         }
@@ -877,10 +877,10 @@ internal partial class Module1
 
     internal static unsafe void ReleaseVertexVector(std.VertexBuffer* vector)
     {
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -897,33 +897,33 @@ internal partial class Module1
         {
             uint rightFirst = (uint)(*(int*)((nint)_Right + 4));
             int rightLast = 0;
-            int num = 0;
+            int rightCount = 0;
             if (rightFirst != 0u)
             {
                 rightLast = *(int*)((nint)_Right + 8);
-                num = (rightLast - (int)rightFirst) / 56;
+                rightCount = (rightLast - (int)rightFirst) / 56;
             }
-            if (num == 0)
+            if (rightCount == 0)
             {
                 ClearVertices(vector);
             }
             else
             {
-                uint frec = (uint)(*(int*)((nint)vector + 4));
-                int num2;
-                if (frec == 0u)
+                uint vectorFirst = (uint)(*(int*)((nint)vector + 4));
+                int size;
+                if (vectorFirst == 0u)
                 {
-                    num2 = 0;
+                    size = 0;
                 }
                 else
                 {
-                    num2 = (*(int*)((nint)vector + 8) - (int)frec) / 56;
+                    size = (*(int*)((nint)vector + 8) - (int)vectorFirst) / 56;
                 }
                 // When the existing elements cover the source, it copies over them and moves the
                 // end to start + count * 56.
-                if ((uint)num <= (uint)num2)
+                if ((uint)rightCount <= (uint)size)
                 {
-                    CopyVertices((Engine.Math.Vertex*)rightFirst, (Engine.Math.Vertex*)rightLast, (Engine.Math.Vertex*)frec);
+                    CopyVertices((Engine.Math.Vertex*)rightFirst, (Engine.Math.Vertex*)rightLast, (Engine.Math.Vertex*)vectorFirst);
                     uint first = (uint)(*(int*)((nint)_Right + 4));
                     int count;
                     if (first == 0u)
@@ -939,31 +939,31 @@ internal partial class Module1
                 else
                 {
                     int capacity;
-                    if (frec == 0u)
+                    if (vectorFirst == 0u)
                     {
                         capacity = 0;
                     }
                     else
                     {
-                        capacity = (*(int*)((nint)vector + 12) - (int)frec) / 56;
+                        capacity = (*(int*)((nint)vector + 12) - (int)vectorFirst) / 56;
                     }
                     // Overwrites the first size elements, then builds the remaining ones in the
                     // unused capacity starting from the source midpoint.
-                    if ((uint)num <= (uint)capacity)
+                    if ((uint)rightCount <= (uint)capacity)
                     {
                         // The midpoint is the source start plus the current destination count
                         // times 56, the first element that has no existing element to overwrite.
                         Engine.Math.Vertex* middle = (Engine.Math.Vertex*)(GetVertexCount(vector) * 56u + rightFirst);
-                        CopyVertices((Engine.Math.Vertex*)rightFirst, middle, (Engine.Math.Vertex*)frec);
+                        CopyVertices((Engine.Math.Vertex*)rightFirst, middle, (Engine.Math.Vertex*)vectorFirst);
                         *(int*)((nint)vector + 8) = (int)UninitializedCopyVertices(vector, middle, (Engine.Math.Vertex*)(*(int*)((nint)_Right + 8)), (Engine.Math.Vertex*)(*(int*)((nint)vector + 8)));
                     }
                     else
                     {
                         // The old buffer is freed before reserving the new one; ReserveVertices
                         // has to handle the stale pointers left behind.
-                        if (frec != 0u)
+                        if (vectorFirst != 0u)
                         {
-                            delete((void*)frec);
+                            delete((void*)vectorFirst);
                         }
                         if (ReserveVertices(vector, GetVertexCount(_Right)))
                         {
@@ -978,8 +978,8 @@ internal partial class Module1
 
     internal static unsafe Engine.Math.Vertex* GetVertexAt(std.VertexBuffer* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 56))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 56))
         {
             _invalid_parameter_noinfo();
         }
@@ -992,23 +992,23 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetTriangleCount(std.TriangleVector* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 8) - (int)frec) / 24;
+            count = (*(int*)((nint)vector + 8) - (int)first) / 24;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static unsafe Engine.Properties.Geometry.Triangle* GetTriangleAt(std.TriangleVector* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 24))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 24))
         {
             _invalid_parameter_noinfo();
         }
@@ -1035,23 +1035,23 @@ internal partial class Module1
 
     internal static unsafe uint GetPhysicsVertexCount(std.PhysicsVertexVector* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 8) - (int)frec) / 48;
+            count = (*(int*)((nint)vector + 8) - (int)first) / 48;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static unsafe Engine.Properties.PhysicsVertex* GetPhysicsVertexAt(std.PhysicsVertexVector* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 48))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 48))
         {
             _invalid_parameter_noinfo();
         }
@@ -1060,23 +1060,23 @@ internal partial class Module1
 
     internal static unsafe uint GetPhysicsTriangleCount(std.PhysicsTriangleVector* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 8) - (int)frec) / 12;
+            count = (*(int*)((nint)vector + 8) - (int)first) / 12;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static unsafe Engine.Properties.PhysicsTriangle* GetPhysicsTriangleAt(std.PhysicsTriangleVector* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 12))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 12))
         {
             _invalid_parameter_noinfo();
         }
@@ -1085,23 +1085,23 @@ internal partial class Module1
 
     internal static unsafe uint GetSpringCount(std.SpringVector* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)vector + 8) - (int)frec >> 4;
+            count = *(int*)((nint)vector + 8) - (int)first >> 4;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static unsafe Engine.Properties.Spring* GetSpringAt(std.SpringVector* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)(*(int*)((nint)vector + 8) - (int)frec >> 4))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)(*(int*)((nint)vector + 8) - (int)first >> 4))
         {
             _invalid_parameter_noinfo();
         }
@@ -1110,8 +1110,8 @@ internal partial class Module1
 
     internal static unsafe Engine.Properties.Rk4Integrator.Rk4Data* GetRk4DataAt(std.Rk4Buffer* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 144))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 144))
         {
             _invalid_parameter_noinfo();
         }
@@ -1138,8 +1138,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ComparePairIterators(std.NodeList.NodeListConstIterator* _Left, std.NodeList.NodeListConstIterator* _Right)
     {
-        uint num = (uint)(*(int*)_Left);
-        if (num == 0u || (int)num != *(int*)_Right)
+        uint owner = (uint)(*(int*)_Left);
+        if (owner == 0u || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -1148,10 +1148,10 @@ internal partial class Module1
 
     internal static unsafe void ReleaseVectorBuffer(std.Vector3Buffer* vector)
     {
-        uint local = (uint)(*(int*)((nint)vector + 4));
-        if (local != 0u)
+        uint storage = (uint)(*(int*)((nint)vector + 4));
+        if (storage != 0u)
         {
-            delete((void*)local);
+            delete((void*)storage);
         }
         *(int*)((nint)vector + 4) = 0;
         *(int*)((nint)vector + 8) = 0;
@@ -1160,23 +1160,23 @@ internal partial class Module1
 
     internal static unsafe uint GetVector3Count(std.Vector3Buffer* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 8) - (int)frec) / 12;
+            count = (*(int*)((nint)vector + 8) - (int)first) / 12;
         }
-        return (uint)num;
+        return (uint)count;
     }
 
     internal static unsafe Engine.Math.Vector3* GetVector3At(std.Vector3Buffer* vector, uint _Pos)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        if (frec == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)frec) / 12))
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        if (first == 0u || _Pos >= (uint)((*(int*)((nint)vector + 8) - (int)first) / 12))
         {
             _invalid_parameter_noinfo();
         }
@@ -1189,16 +1189,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetVertexCapacity(std.VertexBuffer* vector)
     {
-        uint frec = (uint)(*(int*)((nint)vector + 4));
-        int num;
-        if (frec == 0u)
+        uint first = (uint)(*(int*)((nint)vector + 4));
+        int count;
+        if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)vector + 12) - (int)frec) / 56;
+            count = (*(int*)((nint)vector + 12) - (int)first) / 56;
         }
-        return (uint)num;
+        return (uint)count;
     }
 }
