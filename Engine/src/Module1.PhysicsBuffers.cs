@@ -436,7 +436,7 @@ internal unsafe partial class Module1
         *(int*)((byte*)a + 32 + 12) = 0;
         // Bit 0 of the flags decides whether the vertex record itself is also freed after its
         // buffer; the pointer is returned either way.
-        if ((__flags & ((uint)1)) != ((uint)0))
+        if ((__flags & 1u) != 0u)
             delete(a);
         return (a);
     }
@@ -576,7 +576,7 @@ internal unsafe partial class Module1
         *(int*)((byte*)a + 8) = 0;
         *(int*)((byte*)a + 12) = 0;
         // A zero capacity allocates nothing and reports false, leaving the buffer empty.
-        if (_Capacity == ((uint)0))
+        if (_Capacity == 0u)
             return false;
         // Requests above the maximum element count are passed to ThrowLengthError before any
         // allocation is attempted.

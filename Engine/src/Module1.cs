@@ -46,7 +46,7 @@ internal partial class Module1
             {
                 CleanupLanguageSupport(language, null);
             }
-            ThrowModuleLoadException(GetHandleTarget((GCStringRoot*)language), (System.Exception)null);
+            ThrowModuleLoadException(GetHandleTarget((GCStringRoot*)language), null);
         }
     }
 
@@ -68,7 +68,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe GCStringRoot* AllocHandle(GCStringRoot* root)
     {
-        System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)root = handle.ToInt32();
         return root;
     }
@@ -128,10 +128,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        // Compared against true so that a false result leaves the exit list pointers untouched.
-        bool expected = true;
+        // A false result leaves the exit list pointers untouched.
         int result = 0;
-        if (EnsureInitialized() == expected)
+        if (EnsureInitialized())
         {
             // 128 bytes hold 32 entries of 4 bytes each, which matches the list size set below;
             // both values must change together.
@@ -153,8 +152,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool expected = true;
-        if (EnsureInitialized() == expected)
+        if (EnsureInitialized())
         {
             System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(block.ToPointer());

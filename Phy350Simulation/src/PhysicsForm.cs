@@ -70,11 +70,11 @@ namespace Phy350Simulation
 		private void UpdateObjectList()
 		{
 			ObjectList.Nodes.Clear();
-			ObjectList.Nodes.Add(new ObjectNode((uint)0, "Undefined Objects"));
-			ObjectList.Nodes.Add(new ObjectNode((uint)0, "Rigid Objects"));
-			ObjectList.Nodes.Add(new ObjectNode((uint)0, "Soft Objects"));
-			ObjectList.Nodes.Add(new ObjectNode((uint)0, "Cameras"));
-			ObjectList.Nodes.Add(new ObjectNode((uint)0, "Lights"));
+			ObjectList.Nodes.Add(new ObjectNode(0, "Undefined Objects"));
+			ObjectList.Nodes.Add(new ObjectNode(0, "Rigid Objects"));
+			ObjectList.Nodes.Add(new ObjectNode(0, "Soft Objects"));
+			ObjectList.Nodes.Add(new ObjectNode(0, "Cameras"));
+			ObjectList.Nodes.Add(new ObjectNode(0, "Lights"));
 
 			foreach (CLREntityParser entity in Engine.Engine.GetEntityList())
 			{
