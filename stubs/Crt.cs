@@ -1,6 +1,7 @@
 // Stand-in for the C runtime and C++/CLI start-up pieces that the module's start-up code in
 // Module1.cs refers to: the string root and object slots held by GC handles, the language-support
-// record, the module-load exception and the per-domain exit lists. Nothing runs them; they are only compiled.
+// record, the module-load exception and the per-domain exit lists. Nothing runs them; they are
+// only compiled.
 using System;
 using System.Runtime.InteropServices;
 
