@@ -9,9 +9,9 @@ using Engine.Math;
 
 internal partial class Module1
 {
-    public static unsafe void delete(void* p0)
+    public static unsafe void delete(void* pointer)
     {
-        Engine.Memory.Factory.Release(p0);
+        Engine.Memory.Factory.Release(pointer);
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    public static extern double fabs(double p0);
+    public static extern double fabs(double x);
 
     internal static unsafe uint* CopyRangeForward(VectorBuffer* a, uint* _First, uint* _Last, uint* _Ptr)
     {

@@ -30,15 +30,15 @@ internal partial class Module1
             }
             InitializeLanguageSupport(language);
         }
-        catch (System.Exception dst)
+        catch (System.Exception exception)
         {
             // Cleanup runs only when the counter was already raised; otherwise there is nothing to
             // undo.
             if (countRaised)
             {
-                CleanupLanguageSupport(language, dst);
+                CleanupLanguageSupport(language, exception);
             }
-            ThrowModuleLoadException(GetHandleTarget((GCStringRoot*)language), dst);
+            ThrowModuleLoadException(GetHandleTarget((GCStringRoot*)language), exception);
         }
         catch
         {

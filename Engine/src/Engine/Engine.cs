@@ -23,14 +23,11 @@ namespace Engine
 
 		public static void DeInitialize()
 		{
-			// The pointer is copied first, so the same manager address reaches both the engine
-			// release and the factory release.
-			EntityManager* temp = Module1.ENTITY_MANAGER;
 			// Does nothing when Initialize was never called.
 			if (Module1.ENTITY_MANAGER != null)
 			{
 				EntityManager.Release(Module1.ENTITY_MANAGER);
-				Memory.Factory.Release(temp);
+				Memory.Factory.Release(Module1.ENTITY_MANAGER);
 			}
 		}
 

@@ -49,10 +49,9 @@ namespace Engine.GraphicsEngine
 
 		public unsafe void RemoveCamera()
 		{
-			var temp = GraphicsHandle.op_MemberSelection(this._graphicsEngine);
 			// The graphics engine's own id is used as the camera's entity id in the shared entity
 			// manager.
-			uint camID = (uint)temp->_ID;
+			uint camID = GraphicsHandle.op_MemberSelection(this._graphicsEngine)->_ID;
 			// Removes by id from the global manager, so Engine.Initialize must have run first.
 			EntityManager.RemoveEntity(Module1.ENTITY_MANAGER, camID);
 		}
@@ -60,7 +59,7 @@ namespace Engine.GraphicsEngine
 		public unsafe uint GetCameraID()
 		{
 			// Reads the same id that RemoveCamera removes.
-			return (uint)(GraphicsHandle.op_MemberSelection(this._graphicsEngine)->_ID);
+			return GraphicsHandle.op_MemberSelection(this._graphicsEngine)->_ID;
 		}
 
 		
