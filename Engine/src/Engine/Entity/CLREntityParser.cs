@@ -50,16 +50,15 @@ namespace Engine.Entity
 				if (_entity == null)
 					return;
 				// An entity whose name has size zero is passed to the invalid parameter handler.
-				var strMax = _entity->_name.size();
-				if (strMax == 0)
+				if (_entity->_name.size() == 0)
 					Module1._invalid_parameter_noinfo();
 			}
 		}
 		
 		/// <summary>
-		/// Narrows the native id to uint; 0, which no entity has, without an entity.
+		/// The entity's id; 0, which no entity has, without an entity.
 		/// </summary>
-		public uint ID { get { return _entity == null ? 0u : (uint)_entity->_id; } }
+		public uint ID { get { return _entity == null ? 0u : _entity->_id; } }
 
 		/// <summary>
 		/// Adds to the acceleration that the next physics step applies; no physics, no change.
